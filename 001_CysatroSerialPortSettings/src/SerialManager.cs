@@ -98,5 +98,17 @@ namespace Cysatro.SerialPortSettings
             // StopBits.Two yields 2 and One yields 0, not 1.
             return (byte)(Int32)b;
         }
+
+        public static System.IO.Ports.Parity ParityAppToParity(Parity p)
+        {
+            // Both enums number None, Odd, Even, Mark and Space from 0 to 4.
+            return (System.IO.Ports.Parity)(Int32)p;
+        }
+
+        public static System.IO.Ports.StopBits StopBitsToStopbits(StopBits b)
+        {
+            // The app's One is 0, which System.IO.Ports calls None.
+            return b == StopBits.One ? System.IO.Ports.StopBits.One : System.IO.Ports.StopBits.Two;
+        }
     }
 }

@@ -4,7 +4,6 @@ namespace MIRINIA
 	using System.Drawing;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using CommonRes;
 	using Cysatro.CommonUtilities;
 	using MIRINIA.FSTypes;
 	/// <summary>

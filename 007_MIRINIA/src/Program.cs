@@ -6,10 +6,8 @@ using CommonUtilities;
 using System.Globalization;
 using System.Threading;
 using System.IO;
-using FSTypes;
 using Cysatro.SerialPortSettings;
 using MIRINIA.Properties;
-using CommonRes;
 
 namespace MIRINIA
 {

@@ -4,11 +4,8 @@ using System.Threading;
 using System.Collections;
 using System.Collections.Generic;
 
-using MIRINIA.FS5100Settings;
-using MIRINIA.FS5200Settings;
 using MIRINIA.FS5100Communicator;
 using MIRINIA.FS5200Communicator;
-using MIRINIA.Utilities;
 using CommonUtilities;
 using System.Text;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO.Ports;
-using MIRINIA.FS;
 using MIRINIA.FS5100;
 namespace MIRINIA.FS5100Communicator
 {

@@ -2,10 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Cysatro.CommonUtilities;
-using SerialPortSettings;
-using FS5100Settings;
 using UIControls;
-using FSTypes;
 using MIRINIA.MIRINIAValidator;
 using MIRINIA;
 

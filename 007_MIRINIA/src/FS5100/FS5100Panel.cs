@@ -524,7 +524,7 @@ namespace MIRINIA.FS5100 {
                 // EXECUTED drops the connection and tells the user, so later commands are never
                 // sent to a panel that did not answer.
                 case 17215: c = Resources.getString("main.panel.menu.write.common.command");
-                    if (status == CommandStatus.EXECUTED) {
+                    if (status == CommandStatus.Executed) {
                         m_commonExecuted = true;
                         enableControls();
                     } else {
@@ -541,7 +541,7 @@ namespace MIRINIA.FS5100 {
                 // Whether the add-ons read succeeded feeds straight into enableControls, together
                 // with the count check in onAddonsData.
                 case 21813: c = Resources.getString("main.panel.menu.read.add.ons");
-                    if (status == CommandStatus.EXECUTED) {
+                    if (status == CommandStatus.Executed) {
                         m_modulesExecuted = true;
                         enableControls();
                     } else {
@@ -573,7 +573,7 @@ namespace MIRINIA.FS5100 {
 
             // Every status other than EXECUTED is reported as a time-out.
             String s = String.Empty;
-            if (status == CommandStatus.EXECUTED) s = Resources.getString("executed");
+            if (status == CommandStatus.Executed) s = Resources.getString("executed");
             else s = Resources.getString("time.out");
 
             addListViewItem(c, s);

@@ -52,12 +52,12 @@ namespace MIRINIA.FS5200
             if (settings is FS5200Settings)
             {
                 list = FS5200ArchiveDecoder.get(settings.AbstractCentralSettings.Archive);
-                CurrentType = FSTypes.FSTypes.FS5200;
+                CurrentType = FSTypes.FSTypes._FS_5200;
             }
             else
             {
                 list = FS5100.FS5100ArchiveDecoder.get(settings.AbstractCentralSettings.Archive);
-                CurrentType = FSTypes.FSTypes.FS5100;
+                CurrentType = FSTypes.FSTypes._FS_5100;
             }
             // Items are copied into a SortableBindingList so that clicking a column header can
             // sort the rows.
@@ -146,10 +146,10 @@ namespace MIRINIA.FS5200
             string result = string.Empty;
             switch (CurrentType)
             {
-                case FSTypes.FSTypes.FS5100:
+                case FSTypes.FSTypes._FS_5100:
                     result = Res.Archive5100;
                     break;
-                case FSTypes.FSTypes.FS5200:
+                case FSTypes.FSTypes._FS_5200:
                     result = Res.Archive5200;
                     break;
                 default:

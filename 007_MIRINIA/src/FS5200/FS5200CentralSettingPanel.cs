@@ -2,10 +2,8 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using FS5100Communicator;
 using UIControls;
 using CommonUtilities;
-using CommonRes;
 using Cysatro.CommonUtilities;
 
 namespace MIRINIA.FS5200

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using MIRINIA;
 using Cysatro.CommonUtilities;
-using Cysatro.FSTypes.ConfigTypes;
 
 namespace MIRINIA.FS5200
 {

@@ -6,7 +6,6 @@ using MIRINIA.FS5200Communicator;
 using MIRINIA.MIRINIAValidator;
 using Cysatro.SerialPortSettings;
 using CommonUtilities;
-using MIRINIA.FS5100Communicator.Commands.FS5200;
 
 namespace MIRINIA.FS5200
 {
