@@ -26,6 +26,8 @@ namespace DGVPrinterHelper
             CellHeight
         }
 
+        /// <summary>Hundredths of an inch (also taken for screen pixels) to points.</summary>
+        private const float PointsPerUnit = 0.72f;
         private const float CellPadding = 2f;
 
         private DataGridView m_grid;
@@ -33,6 +35,8 @@ namespace DGVPrinterHelper
         private List<DataGridViewRow> m_rows;
         private int m_nextRow;
         private int m_page;
+        /// <summary>Drawing units per hundredth of an inch on the current page.</summary>
+        private float m_unit;
 
         #region Settings
 
@@ -114,7 +118,16 @@ namespace DGVPrinterHelper
         private void printPage(object sender, PrintPageEventArgs e)
         {
             Graphics g = e.Graphics;
-            RectangleF bounds = e.MarginBounds;
+            // A printer page is drawn in points, since Mono puts printed text in points whatever the
+            // page unit; a preview page keeps hundredths of an inch, the unit of the margins.
+            m_unit = 1f;
+            if (!((PrintDocument)sender).PrintController.IsPreview)
+            {
+                g.PageUnit = GraphicsUnit.Point;
+                m_unit = PointsPerUnit;
+            }
+            Rectangle margins = e.MarginBounds;
+            RectangleF bounds = new RectangleF(margins.X * m_unit, margins.Y * m_unit, margins.Width * m_unit, margins.Height * m_unit);
             m_page++;
             string pageText = "Page " + m_page;
             using (Font titleFont = new Font(m_grid.Font.FontFamily, 14f, FontStyle.Bold))
@@ -142,14 +155,14 @@ namespace DGVPrinterHelper
                 float bottom = bounds.Bottom - footerHeight - numberHeight;
                 if (footerHeight + numberHeight > 0)
                 {
-                    bottom -= FooterSpacing;
+                    bottom -= FooterSpacing * m_unit;
                 }
 
                 float[] widths = columnWidths(bounds.Width);
                 float headerHeight = 0;
                 for (int i = 0; i < m_columns.Count; i++)
                 {
-                    headerHeight = Math.Max(headerHeight, g.MeasureString(m_columns[i].HeaderText, headerFont, (int)(widths[i] - 2 * CellPadding), headerFormat).Height);
+                    headerHeight = Math.Max(headerHeight, g.MeasureString(m_columns[i].HeaderText, headerFont, (int)(widths[i] - 2 * CellPadding * m_unit), headerFormat).Height);
                 }
                 drawRow(g, m_columns.Select(c => c.HeaderText).ToArray(), headerFont, headerFormat, widths, bounds.Left, y, headerHeight, true);
                 y += headerHeight;
@@ -162,11 +175,11 @@ namespace DGVPrinterHelper
                     float height = 0;
                     for (int i = 0; i < texts.Length; i++)
                     {
-                        height = Math.Max(height, g.MeasureString(texts[i], font, (int)(widths[i] - 2 * CellPadding), cellFormat).Height);
+                        height = Math.Max(height, g.MeasureString(texts[i], font, (int)(widths[i] - 2 * CellPadding * m_unit), cellFormat).Height);
                     }
                     if (RowHeight == RowHeightSetting.CellHeight)
                     {
-                        height = Math.Max(height, row.Height);
+                        height = Math.Max(height, row.Height * m_unit);
                     }
                     // A row taller than a whole page is printed clipped rather than never.
                     if (y + height > bottom && !firstOnPage)
@@ -202,7 +215,7 @@ namespace DGVPrinterHelper
             return y + size.Height;
         }
 
-        private static void drawRow(Graphics g, string[] texts, Font font, StringFormat format, float[] widths, float x, float y, float height, bool header)
+        private void drawRow(Graphics g, string[] texts, Font font, StringFormat format, float[] widths, float x, float y, float height, bool header)
         {
             for (int i = 0; i < texts.Length; i++)
             {
@@ -211,7 +224,7 @@ namespace DGVPrinterHelper
                 {
                     g.FillRectangle(Brushes.LightGray, cell);
                 }
-                g.DrawString(texts[i], font, Brushes.Black, RectangleF.Inflate(cell, -CellPadding, 0), format);
+                g.DrawString(texts[i], font, Brushes.Black, RectangleF.Inflate(cell, -CellPadding * m_unit, 0), format);
                 g.DrawRectangle(Pens.Gray, cell.X, cell.Y, cell.Width, cell.Height);
                 x += widths[i];
             }
@@ -220,7 +233,7 @@ namespace DGVPrinterHelper
         private float[] columnWidths(float pageWidth)
         {
             float total = m_columns.Sum(c => (float)c.Width);
-            return m_columns.Select(c => PorportionalColumns && total > 0 ? c.Width * pageWidth / total : c.Width).ToArray();
+            return m_columns.Select(c => PorportionalColumns && total > 0 ? c.Width * pageWidth / total : c.Width * m_unit).ToArray();
         }
 
         #endregion Printing

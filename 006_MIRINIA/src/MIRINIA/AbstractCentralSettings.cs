@@ -6,6 +6,7 @@ namespace MIRINIA
     /// Central-unit options shared by the FS5100 and FS5200 models. Every setter stores the value
     /// as given, with no range checks.
     /// </summary>
+    [System.Xml.Serialization.XmlInclude(typeof(FS5100.FS5100CentralSettings)), System.Xml.Serialization.XmlInclude(typeof(FS5200.FS5200CentralSettings))]
     public abstract class AbstractCentralSettings
     {
         private int m_recognitionTime;

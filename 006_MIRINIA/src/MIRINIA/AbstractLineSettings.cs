@@ -5,6 +5,7 @@ namespace MIRINIA
     /// enforces an order between Treshold1, Treshold2, TresholdShortCircuit and TresholdBrokenLine,
     /// or a range for NumberOfChecks.
     /// </summary>
+    [System.Xml.Serialization.XmlInclude(typeof(FS5100.FS5100LineSettings)), System.Xml.Serialization.XmlInclude(typeof(FS5200.FS5200LineSettings))]
     public abstract class AbstractLineSettings
     {
         private int m_lineNumber;
