@@ -181,7 +181,7 @@ namespace DGVPrinterHelper
                     {
                         height = Math.Max(height, row.Height * m_unit);
                     }
-                    // A row taller than a whole page is printed clipped rather than never.
+                    // A row taller than the page still goes on a page of its own, its box cut at the bottom.
                     if (y + height > bottom && !firstOnPage)
                     {
                         break;
