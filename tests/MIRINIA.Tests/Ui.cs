@@ -42,20 +42,21 @@ namespace MIRINIA.Tests
         /// answer runs inside the dialog's own message loop. Returns the recorded texts of the
         /// forms answered (for a MessageBox its text).
         /// </summary>
-        public static List<string> Answer(Func<Form, bool> pick, Action<Form> answer, int count = 1)
+        public static Answers Answer(Func<Form, bool> pick, Action<Form> answer, int count = 1)
         {
-            List<string> seen = new List<string>();
-            HashSet<Form> before = new HashSet<Form>();
-            foreach (Form f in Application.OpenForms) before.Add(f);
+            Answers seen = new Answers();
+            // A form is answered once each time it is shown (a dialog may be shown again).
+            HashSet<Form> handled = new HashSet<Form>(OpenForms());
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                foreach (Form f in new List<Form>(OpenForms()))
+                handled.RemoveWhere(f => !f.Visible);
+                foreach (Form f in OpenForms())
                 {
-                    if (before.Contains(f) || !f.Visible || !pick(f))
+                    if (handled.Contains(f) || !f.Visible || !pick(f))
                         continue;
-                    before.Add(f);
+                    handled.Add(f);
                     seen.Add(MessageText(f) ?? f.Text);
                     answer(f);
                     if (seen.Count >= count)
@@ -64,10 +65,11 @@ namespace MIRINIA.Tests
                 }
             };
             timer.Start();
+            seen.Timer = timer;
             return seen;
         }
 
-        public static List<string> AnswerMessageBox(DialogResult result, int count = 1)
+        public static Answers AnswerMessageBox(DialogResult result, int count = 1)
         {
             return Answer(IsMessageBox, f => { f.DialogResult = result; }, count);
         }
@@ -83,7 +85,7 @@ namespace MIRINIA.Tests
             return text == null ? null : (string)text.GetValue(f);
         }
 
-        private static IEnumerable<Form> OpenForms()
+        private static List<Form> OpenForms()
         {
             List<Form> forms = new List<Form>();
             foreach (Form f in Application.OpenForms) forms.Add(f);
@@ -107,6 +109,19 @@ namespace MIRINIA.Tests
             if (item is MenuItem) ((MenuItem)item).PerformClick();
             else if (item is ToolStripItem) ((ToolStripItem)item).PerformClick();
             else ((Button)item).PerformClick();
+        }
+    }
+
+    /// <summary>
+    /// The texts of the dialogs answered; disposing it stops answering.
+    /// </summary>
+    internal class Answers : List<string>, IDisposable
+    {
+        public System.Windows.Forms.Timer Timer;
+
+        public void Dispose()
+        {
+            Timer.Dispose();
         }
     }
 
