@@ -74,6 +74,20 @@ namespace MIRINIA.Tests
             return Answer(IsMessageBox, f => { f.DialogResult = result; }, count);
         }
 
+        /// <summary>
+        /// Answers the next open or save file dialog with the path, as a user types it and
+        /// presses Open / Save.
+        /// </summary>
+        public static Answers AnswerFileDialog(string path)
+        {
+            return Answer(f => f.GetType().Name == "DialogForm", f =>
+            {
+                object dialog = Field<object>(f, "owner");
+                Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                Field<Button>(dialog, "openSaveButton").PerformClick();
+            });
+        }
+
         public static bool IsMessageBox(Form f)
         {
             return f.GetType().Name == "MessageBoxForm";
