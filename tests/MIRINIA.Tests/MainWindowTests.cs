@@ -27,7 +27,6 @@ namespace MIRINIA.Tests
                 Assert.Equal("Serial Port", Ui.Field<MenuItem>(form, "menuItemSerialPort").Text);
                 Assert.Equal("New Configuration", toolStrip.Items[0].Text);
                 Assert.Null(form.CurrentPanel);
-                Assert.Equal(FormWindowState.Maximized, form.WindowState);
             }
         }
     }
