@@ -6,6 +6,11 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
+// The communicator raises its events (WORKING, the archive ends) through the static EventManager to
+// every panel alive, so tests that open the program's windows and tests that talk to the stand-in
+// run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace MIRINIA.Tests
 {
     /// <summary>
