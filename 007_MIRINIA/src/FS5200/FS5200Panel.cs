@@ -1658,11 +1658,12 @@ namespace MIRINIA.FS5200
             }
             m_communicator.FSSettings = settings;
             m_communicator.NumberOfLines = m_numberOfLines;
-            // Clock fields are combined as in setDateTimeToolStripMenuItem_Click. The spinner
-            // value is passed here without the +32 encoding.
+            // Clock fields are combined, and the spinner value encoded, as in
+            // setDateTimeToolStripMenuItem_Click.
             DateTime date = m_fireType1SettingsPanel.DatePicker.Value;
             DateTime time = m_fireType1SettingsPanel.TimePicker.Value;
-            int constant = (int)m_fireType1SettingsPanel.ConstUpDown.Value;
+            int value = (int)m_fireType1SettingsPanel.ConstUpDown.Value;
+            int constant = (value >= 0) ? value + 32 : System.Math.Abs(value);
             DateTime datetime = new DateTime(date.Year, date.Month, date.Day, time.Hour, time.Minute, time.Second);
             m_communicator.NewDateTime = datetime;
             m_communicator.TimeConstant = constant;
