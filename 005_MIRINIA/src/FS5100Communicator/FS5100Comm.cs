@@ -620,17 +620,38 @@ namespace MIRINIA.FS5100Communicator
             lock (this)
             {
  
-            // The stop command is only queued here. The Send thread is aborted straight after, so
-            // it may never reach the panel.
+            // StopRemoteControl, here or by the caller just before, only queues the stop command.
+            // Once both threads are stopped it is sent from here and its reply awaited (any reply
+            // counts, as in analyseStopRemoteControl; at most 5 s), so the panel leaves remote
+            // control before the port closes.
             if (isInRemoteControl)
             {
                 this.StopRemoteControl();
             }
+            bool stopRemote = ev_stopRemoteControl.WaitOne(0, false) || ev_waitStopRemoteControl.WaitOne(0, false);
 
             if (Sender != null && Sender.IsAlive)
+            {
                 Sender.Abort();
+                Sender.Join(1000);
+            }
             if (Listener != null && Listener.IsAlive)
+            {
                 Listener.Abort();
+                Listener.Join(1000);
+            }
+            if (stopRemote && theComm.IsOpen)
+            {
+                sendStopRemoteControl();
+                string reply = string.Empty;
+                for (int i = 0; i < 50 && reply.IndexOf((char)0x04) < 0; i++)
+                {
+                    Thread.Sleep(100);
+                    reply += theComm.ReadExisting();
+                }
+                int command = builder is FS5100CommandBuilder ? (int)FS5100CCommandCodes.STOP_REMOTE_CONTROL : (int)FS5200CCommandCodes.STOP_REMOTE_CONTROL;
+                onCommandStatusReceived(new CommandStatusEventArgs(command, reply.IndexOf((char)0x04) < 0 ? CommandStatus.TimeOut : CommandStatus.Executed));
+            }
 
             if(isWorking)
             {

@@ -207,8 +207,8 @@ namespace MIRINIA.FS5100 {
 
         /// <summary>
         /// Returns null when validation fails or any sub-panel throws while reading its inputs. In
-        /// the second case a message is shown. Callers that pass the result on to the communicator
-        /// forward that null.
+        /// the second case a message is shown. The handlers that write settings, and the one that
+        /// starts remote control, check for null and send nothing.
         /// </summary>
         public FS5100Settings getControlsData() {
             
@@ -778,6 +778,7 @@ namespace MIRINIA.FS5100 {
         /// </summary>
         private void toolStripRemote_Click(object sender, EventArgs e) {
             FS5100Settings settings = getControlsData();
+            if (settings == null) return;
             int id = m_communicator.IDNumber;
             m_communicator.FSSettings = settings;
             m_communicator.StartRemoteSettings();
@@ -861,6 +862,7 @@ namespace MIRINIA.FS5100 {
         /// </summary>
         private void sendAllSettingsToolStripMenuItem_Click(object sender, EventArgs e) {
             FS5100Settings settings = getControlsData();
+            if (settings == null) return;
             m_communicator.FSSettings = settings;
             m_communicator.WriteAllSettingsFS5100();
             this.setTimeToolStripMenuItem_Click(this, EventArgs.Empty);
@@ -871,6 +873,7 @@ namespace MIRINIA.FS5100 {
         /// </summary>
         private void sendCentralSettingsToolStripMenuItem_Click(object sender, EventArgs e) {
             FS5100Settings settings = getControlsData();
+            if (settings == null) return;
             m_communicator.FSSettings = settings;
             m_communicator.CentralSettingsCommand();
             m_communicator.WriteTelephones();
@@ -879,6 +882,7 @@ namespace MIRINIA.FS5100 {
 
         private void sendAllLinesToolStripMenuItem_Click(object sender, EventArgs e) {
             FS5100Settings settings = getControlsData();
+            if (settings == null) return;
             m_communicator.FSSettings = settings;
             m_communicator.WriteAllLines();
         }
@@ -892,6 +896,7 @@ namespace MIRINIA.FS5100 {
                     int selectIndex = input.getSelectedLine();
 
                     FS5100Settings settings = getControlsData();
+                    if (settings == null) return;
                     m_communicator.FSSettings = settings;
                     m_communicator.WriteLine(selectIndex);
                 }
