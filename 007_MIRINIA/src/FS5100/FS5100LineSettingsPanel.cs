@@ -422,13 +422,13 @@ namespace MIRINIA.FS5100
 		}
 		/// <summary>
 		/// This does the same as the overload above but without the unit's output and relay counts.
-		/// Use it only when the boxes already have the right number of items.
+		/// Use it only when the boxes already have the right number of items. It shows a line read
+		/// from the panel, whose frame does not carry the disabled state, so that box is left as it is.
 		/// </summary>
 		public void setControlsData(FS5100LineSettings lineSettings)
 		{
 			// Unpack data
 			m_lineNumber = lineSettings.LineNumber;
-			m_disabledCheck.Checked = lineSettings.LineDisabled;
 			m_checkForRemovedPICheck.Checked = lineSettings.CheckForRemovedPI;
 			m_numberOfChecksBox.Text = lineSettings.NumberOfChecks.ToString();
 			m_timeStage1to2Box.Text = lineSettings.TimeStage1to2.ToString();
