@@ -642,6 +642,7 @@ namespace MIRINIA.FS5100Communicator
             }
             if (stopRemote && theComm.IsOpen)
             {
+                theComm.DiscardInBuffer();
                 sendStopRemoteControl();
                 string reply = string.Empty;
                 for (int i = 0; i < 50 && reply.IndexOf((char)0x04) < 0; i++)
