@@ -17,6 +17,7 @@ namespace MIRINIA.Tests
     /// The single commands (one line, masks, outputs, add-ons, clock, counter, telephones, alarm)
     /// are in CommunicatorTests.
     /// </summary>
+    [Collection("FS5100 panel jobs")]
     public class FS5100PanelJobTests
     {
         private const int Id = 1234;
@@ -208,6 +209,34 @@ namespace MIRINIA.Tests
                 Assert.Equal(remote ? 1 : 0, panel.Log.Count(l => l.StartsWith("55FF REMOTE END")));
             }
         }
+
+        [Fact]
+        public void StopListenReportsATimeOutWhenTheStopRemoteIsNotAnswered()
+        {
+            using (var panel = new PanelStandIn("FS5100", Id))
+            using (var link = new Link("FS5100", panel.Port))
+            {
+                link.Comm.CommonCommand();
+                Assert.Equal(CommandStatus.Executed, link.Status(0x433F));
+                link.Comm.StartRemoteSettings();
+                Assert.True(Ui.PumpUntil(() => panel.Log.Any(l => l.StartsWith("5508"))));
+                Ui.Pump(600);
+                panel.Pause(true);
+                try
+                {
+                    DateTime start = DateTime.Now;
+                    link.Comm.StopListen();
+
+                    Assert.InRange(DateTime.Now - start, TimeSpan.FromSeconds(4), TimeSpan.FromSeconds(8));
+                    Assert.Equal(CommandStatus.TimeOut, link.TakeAll<FS5100Comm.CommandStatusEventArgs>(a => a.Command == 0x55FF).Single().Status);
+                    Assert.False(link.Comm.ComPortOpened);
+                }
+                finally
+                {
+                    panel.Pause(false);
+                }
+            }
+        }
     }
 
     /// <summary>
@@ -215,7 +244,7 @@ namespace MIRINIA.Tests
     /// and Clear, the refused add-ons check, and writing with an emptied field. The panel sits
     /// on a form of its own, on the stand-in's port.
     /// </summary>
-    [Collection("Main window")]
+    [Collection("FS5100 panel jobs")]
     public class FS5100PanelScreenTests
     {
         private sealed class Screen : IDisposable
@@ -364,5 +393,14 @@ namespace MIRINIA.Tests
                 Assert.Equal(new[] { "5508", "55FF", "5520" }, screen.StandIn.Log.Select(l => l.Substring(0, 4)).Skip(3));
             }
         }
+    }
+
+    /// <summary>
+    /// These tests run alone, after the others: the panel adds and removes EventManager listeners,
+    /// and the communicators raise "WORKING" through it, which has no locking.
+    /// </summary>
+    [CollectionDefinition("FS5100 panel jobs", DisableParallelization = true)]
+    public class FS5100PanelJobsCollection
+    {
     }
 }

@@ -58,6 +58,13 @@ namespace MIRINIA.Tests
         public int Id { get; private set; }
         public int Port { get; private set; }
 
+        /// <summary>Stops (SIGSTOP) or resumes (SIGCONT) the stand-in: a stopped one answers nothing.</summary>
+        public void Pause(bool paused)
+        {
+            using (Process kill = Process.Start("kill", (paused ? "-STOP " : "-CONT ") + m_process.Id))
+                kill.WaitForExit();
+        }
+
         /// <summary>What the stand-in printed so far: the ready line and one line per request.</summary>
         public string[] Log
         {

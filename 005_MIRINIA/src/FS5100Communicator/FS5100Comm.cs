@@ -648,7 +648,8 @@ namespace MIRINIA.FS5100Communicator
                 for (int i = 0; i < 50 && reply.IndexOf((char)0x04) < 0; i++)
                 {
                     Thread.Sleep(100);
-                    reply += theComm.ReadExisting();
+                    if (theComm.BytesToRead > 0)
+                        reply += theComm.ReadExisting();
                 }
                 int command = builder is FS5100CommandBuilder ? (int)FS5100CCommandCodes.STOP_REMOTE_CONTROL : (int)FS5200CCommandCodes.STOP_REMOTE_CONTROL;
                 onCommandStatusReceived(new CommandStatusEventArgs(command, reply.IndexOf((char)0x04) < 0 ? CommandStatus.TimeOut : CommandStatus.Executed));
