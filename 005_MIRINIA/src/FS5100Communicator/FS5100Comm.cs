@@ -621,9 +621,9 @@ namespace MIRINIA.FS5100Communicator
             {
  
             // StopRemoteControl, here or by the caller just before, only queues the stop command.
-            // Once both threads are stopped it is sent from here and its reply awaited (any reply
-            // counts, as in analyseStopRemoteControl; at most 5 s), so the panel leaves remote
-            // control before the port closes.
+            // Once both threads are stopped it is sent from here, unread input dropped first, and
+            // its reply awaited (any reply counts, as in analyseStopRemoteControl; at most 5 s),
+            // so the panel leaves remote control before the port closes.
             if (isInRemoteControl)
             {
                 this.StopRemoteControl();
