@@ -6,7 +6,6 @@ namespace MIRINIA
 	/// <summary>
 	/// Typed DataSet of the fire stations kept in fs.data: one FireStation row per station.
 	/// </summary>
-	[Serializable]
 	public class FSDataSet : DataSet
 	{
 		private FireStationDataTable m_tableFireStation;
@@ -35,11 +34,6 @@ namespace MIRINIA
 				Columns.Add("Lines", typeof(int)).DefaultValue = 2;
 				Columns.Add("ControlledOutputs", typeof(int)).DefaultValue = 2;
 				Columns.Add("RelayOutputs", typeof(int)).DefaultValue = 2;
-			}
-
-			public FireStationRow this[int index]
-			{
-				get { return (FireStationRow)Rows[index]; }
 			}
 
 			public FireStationRow NewFireStationRow()

@@ -17,7 +17,6 @@ namespace MIRINIA.Tests
     /// The single commands (one line, masks, outputs, add-ons, clock, counter, telephones, alarm)
     /// are in CommunicatorTests.
     /// </summary>
-    [Collection("FS5100 panel jobs")]
     public class FS5100PanelJobTests
     {
         private const int Id = 1234;
@@ -244,7 +243,6 @@ namespace MIRINIA.Tests
     /// and Clear, the refused add-ons check, and writing with an emptied field. The panel sits
     /// on a form of its own, on the stand-in's port.
     /// </summary>
-    [Collection("FS5100 panel jobs")]
     public class FS5100PanelScreenTests
     {
         private sealed class Screen : IDisposable
@@ -393,14 +391,5 @@ namespace MIRINIA.Tests
                 Assert.Equal(new[] { "5508", "55FF", "5520" }, screen.StandIn.Log.Select(l => l.Substring(0, 4)).Skip(3));
             }
         }
-    }
-
-    /// <summary>
-    /// These tests run alone, after the others: the panel adds and removes EventManager listeners,
-    /// and the communicators raise "WORKING" through it, which has no locking.
-    /// </summary>
-    [CollectionDefinition("FS5100 panel jobs", DisableParallelization = true)]
-    public class FS5100PanelJobsCollection
-    {
     }
 }

@@ -308,10 +308,8 @@ namespace MIRINIA.Tests
     }
 
     /// <summary>
-    /// FS5200Panel itself, in a form on the test's thread, against the stand-in. It listens to the
-    /// program-wide EventManager, so these tests run apart from the others.
+    /// FS5200Panel itself, in a form on the test's thread, against the stand-in.
     /// </summary>
-    [Collection("FS5200 panel")]
     public class FS5200PanelTests
     {
         [Theory]
@@ -414,10 +412,5 @@ namespace MIRINIA.Tests
                 ApplicationManager.serSet = m_saved;
             }
         }
-    }
-
-    [CollectionDefinition("FS5200 panel", DisableParallelization = true)]
-    public class FS5200PanelCollection
-    {
     }
 }

@@ -124,7 +124,7 @@ namespace MIRINIA.Tests
             Assert.Contains("Warehouse 2", saved);
             Assert.DoesNotContain("Warehouse", saved);
             Assert.DoesNotContain("Not kept", saved);
-            Assert.Equal("Warehouse 2", ApplicationManager.s_fds.FireStation[1].Name);
+            Assert.Equal("Warehouse 2", ((FSDataSet.FireStationRow)ApplicationManager.s_fds.FireStation.Rows[1]).Name);
         }
     }
 }
