@@ -73,7 +73,24 @@ namespace MIRINIA.Tests
             Assert.Equal(s_eventTexts.GetString("h01"), items[0].EventName);
             Assert.Equal(new DateTime(1999, 12, 31, 23, 59, 59), items[1].Date);
             Assert.Equal(s_eventTexts.GetString("h0F"), items[1].EventName);
-            Assert.Equal(s_eventTexts.GetString("Line") + s_eventTexts.GetString("EnteringFireСondition1"), items[1].Description);
+            Assert.Equal("Шлейф 6: " + s_eventTexts.GetString("EnteringFireСondition1"), items[1].Description);
+        }
+
+        [Fact]
+        public void ArchiveLineAndOutputRecordsNameTheirNumber()
+        {
+            // FS5100: 0x30 is line 4 and 0x90 monitored output 2 (bit 7 set), both in status 0.
+            List<ArchiveItem> fs5100 = FS5100ArchiveDecoder.get(new List<byte>
+            {
+                0x30, 0x15, 0x08, 0x26, 0x12, 0x14, 0x90, 0x16, 0x08, 0x26, 0x12, 0x14,
+                0x90, 0x16, 0x08, 0x26, 0x12, 0x14, 0x30, 0x15, 0x08, 0x26, 0x12, 0x14
+            });
+            Assert.Equal("Шлейф 4: " + s_eventTexts.GetString("_5100_00h"), fs5100[0].Description);
+            Assert.Equal("Гранична линия, контрольовані виходи 2: " + s_eventTexts.GetString("_5100_00h1IO"), fs5100[1].Description);
+
+            // FS5200: code 0x10 with detail 0xC1 is output 2 entering a short circuit.
+            List<ArchiveItem> fs5200 = FS5200ArchiveDecoder.get(new List<byte> { 0x10, 0xC1, 0x26, 0x12, 0x14, 0x05, 0x04, 0x03, 0x00, 0x02 });
+            Assert.Equal("Гранична линия, контрольовані виходи 2: " + s_eventTexts.GetString("EnteringShortCircuitOrOverloading"), fs5200[0].Description);
         }
     }
 }

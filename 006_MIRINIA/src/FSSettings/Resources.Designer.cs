@@ -624,7 +624,7 @@ namespace FSSettings {
         }
         
         /// <summary>
-        ///   Ищет локализованную строку, подобную Шлейф.
+        ///   Ищет локализованную строку, подобную Шлейф {0}: .
         /// </summary>
         internal static string Line {
             get {
@@ -633,7 +633,7 @@ namespace FSSettings {
         }
         
         /// <summary>
-        ///   Ищет локализованную строку, подобную Гранична линия, контрольовані виходи:.
+        ///   Ищет локализованную строку, подобную Гранична линия, контрольовані виходи {0}: .
         /// </summary>
         internal static string MonitoredOutput {
             get {
