@@ -80,6 +80,59 @@ namespace MIRINIA.Tests
             }
         }
 
+        /// <summary>
+        /// The panel's own Open Configuration while a box in a line tab has the focus: the line
+        /// tabs are rebuilt with the file's values, with no File Error and no exception.
+        /// </summary>
+        [Theory]
+        [InlineData("FS5100")]
+        [InlineData("FS5200")]
+        public void APanelLoadsAFileWhileALineTabHasTheFocus(string model)
+        {
+            if (model == "FS5100")
+            {
+                FS5100Settings settings = FS5100DafaultSettingsGenerator.generateDefaultSettings();
+                settings.AllFS5100LineSettings[0].Treshold1 = 33;
+                FS5100Serializer.serializeData(m_file, settings);
+            }
+            else
+            {
+                FS5200Settings settings = FS5200DafaultSettingsGenerator.generateDefaultSettings();
+                settings.AllFS5200LineSettings[0].Treshold1 = 33;
+                FS5200Serializer.serializeData(m_file, settings);
+            }
+            List<Exception> thrown = new List<Exception>();
+            ThreadExceptionEventHandler handler = delegate(object sender, ThreadExceptionEventArgs e) { thrown.Add(e.Exception); };
+            Application.ThreadException += handler;
+            try
+            {
+                using (Form1 form = new Form1())
+                {
+                    form.Show();
+                    using (Ui.AnswerFileDialog(m_file))
+                        Ui.Click(form, "toolStripButtonOpen");
+                    UserControl panel = form.CurrentPanel;
+                    TabControl tabs = Ui.Field<TabControl>(Ui.Field<UserControl>(panel, "m_allLinesPanel"), "m_tabLines");
+                    TextBox box = Ui.Field<TextBox>(tabs.TabPages[0].Controls[0], "m_treshold1Box");
+                    Assert.True(box.Focus());
+                    box.Text = "99";
+                    using (Answers errors = Ui.AnswerMessageBox(DialogResult.OK))
+                    using (Ui.AnswerFileDialog(m_file))
+                    {
+                        Ui.Click(panel, "toolStripLoad");
+                        Ui.Pump(200);
+                        Assert.Empty(errors);
+                    }
+                    Assert.Equal("33", Ui.Field<TextBox>(tabs.TabPages[0].Controls[0], "m_treshold1Box").Text);
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= handler;
+            }
+            Assert.Empty(thrown);
+        }
+
         [Fact]
         public void SerialPortChoicesReachThePanelsCommunicators()
         {

@@ -196,6 +196,7 @@ namespace MIRINIA.FS5100
                     FS5100LineSettingsPanel theTabPanel = tab.Controls[0] as FS5100LineSettingsPanel;
                 }
 			}
+            m_tabLines.Focus();
             m_tabLines.TabPages.Clear();
             ResumeLayout(true);
 		}

@@ -198,6 +198,7 @@ namespace MIRINIA.FS5200
             {
                 FS5200LineSettingsPanel lineSettPanel = tabPage.Controls[0] as FS5200LineSettingsPanel;
             }            
+            m_tabLines.Focus();
             m_tabLines.TabPages.Clear();
 
             this.ResumeLayout(true);
