@@ -30,6 +30,21 @@ namespace MIRINIA.Tests
         }
 
         [Fact]
+        public void AListenerMayRemoveItselfWhileItsEventIsRaised()
+        {
+            int calls = 0;
+            EventHandler once = null;
+            once = delegate(object sender, EventArgs e) { EventManager.removeListener("LibraryTestsOnce", once); };
+            EventHandler listener = delegate(object sender, EventArgs e) { calls++; };
+            EventManager.addListener("LibraryTestsOnce", once);
+            EventManager.addListener("LibraryTestsOnce", listener);
+            EventManager.raise("LibraryTestsOnce", this, EventArgs.Empty);
+            EventManager.raise("LibraryTestsOnce", this, EventArgs.Empty);
+            EventManager.removeListener("LibraryTestsOnce", listener);
+            Assert.Equal(2, calls);
+        }
+
+        [Fact]
         public void TypedListenerGetsTheValueRaised()
         {
             bool seen = false;

@@ -159,9 +159,9 @@ namespace CommonUtilities
 
             List<EventItem> eventMethods = s_eventItems[eventName];
 
-            // Adding or removing a listener from inside a handler changes this list and makes the
-            // enumeration throw.
-            foreach (EventItem item in eventMethods)
+            // A copy of the list is walked, so a handler may add or remove listeners; the change
+            // takes effect from the next raise.
+            foreach (EventItem item in eventMethods.ToArray())
             {
                 switch (item.EventType)
                 {
@@ -196,7 +196,7 @@ namespace CommonUtilities
 
             List<EventItem> eventMethods = s_eventItems[eventName];
 
-            foreach (EventItem item in eventMethods)
+            foreach (EventItem item in eventMethods.ToArray())
             {
                 switch (item.EventType)
                 {
@@ -266,7 +266,7 @@ namespace CommonUtilities
 
             List<EventItem> eventMethods = s_eventItems[eventName];
 
-            foreach (EventItem item in eventMethods)
+            foreach (EventItem item in eventMethods.ToArray())
             {
                 switch (item.EventType)
                 {
