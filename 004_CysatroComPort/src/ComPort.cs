@@ -160,6 +160,9 @@ namespace Cysatro.ComPort
     {
       DCB dcb = new DCB();
       COMMTIMEOUTS ctoCommPort = new COMMTIMEOUTS();
+      // A handle still held from an earlier Open is closed first, since the exclusive open below
+      // would fail on it and overwrite it.
+      Close();
       // Share mode 0 asks for exclusive access, so this fails while another process holds the same
       // port.
       hComm = CreateFile("COM" + portNum, GENERIC_READ | GENERIC_WRITE, 0, 0, OPEN_EXISTING, 0, 0);
