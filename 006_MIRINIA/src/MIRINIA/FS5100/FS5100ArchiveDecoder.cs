@@ -154,15 +154,14 @@ namespace MIRINIA.FS5100
             return item;
         }
         /// <summary>
-        /// The line number here is bits 4..6 taken as is (0..7), with no +1 as in
-        /// getLineAndIOMessage, so the same line shows one lower in test events.
+        /// Bits 4..6 give a zero-based line index shown as 1..8, as in getLineAndIOMessage.
         /// </summary>
         public static FSSettings.ArchiveItem getLineInTestMessage(byte b)
         {
             FSSettings.ArchiveItem item = new FSSettings.ArchiveItem();
             bool enterTest = (b & 0x08) > 0 ? true : false;
             byte line = (byte)(b & 0x70);
-            int linenum = line >> 4;
+            int linenum = (line >> 4) + 1;
             item.EventName = FSSettings.Resources.h0F;
             item.Description = string.Format(FSSettings.Resources.Line, linenum.ToString());
             if (enterTest)
