@@ -486,7 +486,7 @@ namespace MIRINIA
             {
                 return false;
             }
-            if ((etx = toCompact.IndexOf((byte)0x04)) < 0)
+            if ((etx = toCompact.IndexOf((byte)0x04, stx)) < 0)
             {
                 return false;
             }

@@ -185,8 +185,8 @@ class Panel:
         elif low == 0x22:
             self.constant = arg
         elif low == 0x11:
-            # FS5100 reads high*1000 + low from (low, high); FS5200 first*1000 + second.
-            hi, lo = bcd(self.fire_count // 1000 % 100), bcd(self.fire_count % 100)
+            # Four BCD digits: FS5100 sends (low, high), FS5200 (high, low).
+            hi, lo = bcd(self.fire_count // 100 % 100), bcd(self.fire_count % 100)
             return [lo, hi] if self.fs5100 else [hi, lo]
         elif low == 0x12:
             self.archive = []

@@ -81,6 +81,13 @@ namespace MIRINIA.Tests
                         continue;
                     Assert.True(Equals(p.GetValue(line), p.GetValue(read)), p.Name);
                 }
+
+                // A line the settings do not hold cannot be written: it times out, and the
+                // commands after it still go out.
+                link.Comm.WriteLine(99);
+                Assert.Equal(CommandStatus.TimeOut, link.Status(link.Code(0x09)));
+                link.Comm.CommonCommand();
+                Assert.Equal(CommandStatus.Executed, link.Status(0x433F));
             }
         }
 

@@ -4,6 +4,7 @@ using MIRINIA.FS5100;
 using MIRINIA.FS5100Communicator;
 using MIRINIA.FS5200;
 using MIRINIA.FS5200Communicator;
+using MIRINIA.FS5200.TextMessageUtils;
 using Xunit;
 
 namespace MIRINIA.Tests
@@ -43,6 +44,19 @@ namespace MIRINIA.Tests
             object[] clock = builder.getReadClockExecuted(Frames.Reply(1, 0x5520, 0x30, 0x45, 0x12, 0x26, 0x12, 0x14, 0x23));
             Assert.Equal(new DateTime(2026, 12, 14, 12, 45, 30), (DateTime)clock[0]);
             Assert.Equal(3, (int)clock[1]);
+
+            // Fire count: two BCD bytes, low first.
+            Assert.Equal(1234, builder.getReadFireCountExecuted(Frames.Reply(1, 0x5511, 0x34, 0x12)));
+
+            // The modem flag goes out as bit 7 of the baud byte, every time the block is built.
+            FS5100Settings settings = FS5100DafaultSettingsGenerator.generateDefaultSettings();
+            settings.FS5100CentralSettings.BaudRate = 3;
+            settings.FS5100CentralSettings.ModemEnabled = true;
+            builder.MIRINIASettings = settings;
+            string write = Frames.Text(builder.WriteCentralCommand());
+            Assert.Equal("83", write.Substring(20, 2));
+            Assert.Equal(write, Frames.Text(builder.WriteCentralCommand()));
+            Assert.Equal(3, settings.FS5100CentralSettings.BaudRate);
         }
 
         [Fact]
@@ -72,6 +86,13 @@ namespace MIRINIA.Tests
             object[] clock = builder.getReadClockExecuted(Frames.Reply(2, 0x5A20, 0x05, 0x04, 0x03, 0x01, 0x14, 0x12, 0x26, 0x02, 0x20));
             Assert.Equal(new DateTime(2026, 12, 14, 3, 4, 5), (DateTime)clock[0]);
             Assert.Equal(-2, (int)clock[1]);
+
+            // Fire count: two BCD bytes, high first.
+            Assert.Equal(1234, builder.getReadFireCountExecuted(Frames.Reply(2, 0x5A11, 0x12, 0x34)));
+
+            // A text message fills the panel's 20 characters; a longer one is cut there.
+            Assert.Equal(FS5200TextMessageUtils.getBytesFromString("FLOOR 1 EAST WING ST"),
+                FS5200TextMessageUtils.getBytesFromString("FLOOR 1 EAST WING STAIRS"));
         }
 
         [Fact]

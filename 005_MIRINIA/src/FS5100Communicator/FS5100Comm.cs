@@ -713,6 +713,8 @@ namespace MIRINIA.FS5100Communicator
             ev_waitReadTelephone.Reset();
             ev_waitReadArchive.Reset();
             ev_waitDeleteArchive.Reset();
+            ev_waitSetTimeConstant.Reset();
+            ev_waitSetNewID.Reset();
 
 
 
@@ -752,6 +754,8 @@ namespace MIRINIA.FS5100Communicator
             ev_writeAllTextMessage.Reset();
             ev_readArchive.Reset();
             ev_deleteArchive.Reset();
+            ev_setTimeConstant.Reset();
+            ev_setNewID.Reset();
 
 
         }
@@ -767,7 +771,9 @@ namespace MIRINIA.FS5100Communicator
             m_isInRemoteControl = true;
             
             // The keep-alive ping sends a common command after 90 s with no data. Listen restarts
-            // this timer whenever bytes arrive.
+            // this timer whenever bytes arrive. A timer left from an earlier start is stopped.
+            if (pingTimer != null)
+                pingTimer.Dispose();
             pingTimer = new Timer(new TimerCallback(Ping), null, 90000, 90000);
             OnRemoteControlChangedData(new RemoteControlChangedEventArgs(true));
         }
@@ -1183,6 +1189,8 @@ namespace MIRINIA.FS5100Communicator
             }
             catch
             {
+                // A reply too short for the count falls back to the older format, as no answer does.
+                is5200new = false;
                 return false;
             }
             finally
@@ -1354,7 +1362,8 @@ namespace MIRINIA.FS5100Communicator
 
                 
                 #region Variables and handlers
-                m_receivedBytes = new ArrayList();
+                // Listen adds to this list while a command's time-out on the Send thread clears it.
+                m_receivedBytes = ArrayList.Synchronized(new ArrayList());
              
                 ev_cCommand = new ManualResetEvent(false);
                 ev_writeLines = new ManualResetEvent(false);
@@ -1569,7 +1578,10 @@ namespace MIRINIA.FS5100Communicator
 
 
                     // Index 258 (no request) matches no case, so the loop just sleeps and polls
-                    // again.
+                    // again. A request that cannot be built (a line index out of range, no
+                    // settings set) ends as a time-out of its pending wait, and the loop goes on.
+                    try
+                    {
                     switch (index)
                     {
                         #region EV_WRITE_LINES
@@ -2126,6 +2138,12 @@ namespace MIRINIA.FS5100Communicator
                             break;
                             #endregion
                     }
+                    }
+                    catch (Exception e) when (!(e is ThreadAbortException))
+                    {
+                        Console.WriteLine(e.ToString());
+                        waitEndExecute();
+                    }
                    
                 }
             }
@@ -2485,9 +2503,13 @@ namespace MIRINIA.FS5100Communicator
                 if (buffer.Length > 0)
                 {
                     // Any incoming data pushes the 90 s keep-alive ping back, so the ping only
-                    // goes out on an idle link.
-                    if (pingTimer != null)
-                        pingTimer.Change(90000, 90000);
+                    // goes out on an idle link. StopRemoteControl may dispose the timer meanwhile.
+                    Timer timer = pingTimer;
+                    if (timer != null)
+                    {
+                        try { timer.Change(90000, 90000); }
+                        catch (ObjectDisposedException) { }
+                    }
                     DataEventArgs e = new DataEventArgs(buffer);
                     OnIncommingData(e);
 

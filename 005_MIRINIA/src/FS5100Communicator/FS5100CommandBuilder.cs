@@ -136,10 +136,11 @@ namespace MIRINIA.FS5100Communicator
             arr.Add((byte)(0x05));// br bajtova narednih
             arr.Add((byte)FS5100CentralSettings.RecognitionTime);
             arr.AddRange(getID5100Bytes(FS5100Settings.FS5100CentralSettings.NewIDNumber));
-            // Bit 7 of the baud rate byte carries the modem flag.
+            // Bit 7 of the baud rate byte carries the modem flag; the stored baud rate stays as it is.
+            int baudByte = FS5100CentralSettings.BaudRate;
             if (FS5100CentralSettings.ModemEnabled)
-                FS5100CentralSettings.BaudRate += 0x80;
-            arr.Add((byte)(FS5100CentralSettings.BaudRate));
+                baudByte += 0x80;
+            arr.Add((byte)baudByte);
             arr.Add((byte)(FS5100CentralSettings.Language));
             PrepareFooter(arr);
 
@@ -943,13 +944,13 @@ namespace MIRINIA.FS5100Communicator
             try
             {
                 // 21777 is 0x5511. Two BCD bytes come low first, then high, and are combined as
-                // high*1000+low. For example, 0x02 0x01 gives 1002.
+                // high*100+low. For example, 0x02 0x01 gives 102.
                 if (GetAnswerAndInfoMessage(arr, 21777) == 0)
                 {
                     byte _byte1 = (byte)arr[0];
                     low = int.Parse(_byte1.ToString("x2"));
                     high = int.Parse(((byte)arr[1]).ToString("x2"));
-                    return high * 1000 + low;
+                    return high * 100 + low;
                 }
             }
             catch { return null; }

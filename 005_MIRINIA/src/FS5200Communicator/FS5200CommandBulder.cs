@@ -1240,11 +1240,11 @@ namespace MIRINIA.FS5200Communicator
             {
                 if (GetAnswerAndInfoMessage(arr, ComSequence.READ_FIRE_COUNT) == (int)OpCode.OP_SUCCESS)
                 {
-                    // Both bytes are BCD, combined as first * 1000 + second. For example 0x12,
-                    // 0x34 gives 12 * 1000 + 34 = 12034.
+                    // Both bytes are BCD, combined as first * 100 + second. For example 0x12,
+                    // 0x34 gives 12 * 100 + 34 = 1234.
                     int firstB = int.Parse(((byte)arr[0]).ToString("x2"));
                     int secondB = int.Parse(((byte)arr[1]).ToString("x2"));
-                    return firstB * 1000 + secondB;
+                    return firstB * 100 + secondB;
                 }
             }
             catch

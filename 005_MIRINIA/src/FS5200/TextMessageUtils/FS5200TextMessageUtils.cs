@@ -123,9 +123,8 @@ namespace MIRINIA.FS5200.TextMessageUtils
 			for( int count = 0; count < 20; count ++ )
 				bytes[ count ] = (byte) m_hash[ space ];	    
 
-			// The message must be at most 20 characters, because the index is not limited to the
-			// array length.
-			for( int i = 0; i < message.Length; i++ )
+			// Only the first 20 characters fit the field; the rest are not sent.
+			for( int i = 0; i < message.Length && i < bytes.Length; i++ )
 			{
 				// если ключ не найден в коллекции
 				if( ! m_hash.Contains( message[i].ToString() ))
