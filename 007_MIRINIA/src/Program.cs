@@ -439,11 +439,11 @@ namespace MIRINIA
             {
                 ApplicationManager.serSet = SerialManager.ReadSerialSettings(Configuration.getSerialPortSettingsFileName());
             }
-            catch
+            catch (Exception ex)
             {
-                // Any failure reading the serial settings is rethrown as a bare
-                // ApplicationException from the constructor, so the form is never shown.
-                throw new ApplicationException();
+                // Any failure reading the serial settings is rethrown as an ApplicationException
+                // holding its cause from the constructor, so the form is never shown.
+                throw new ApplicationException(ex.Message, ex);
             }
         }
 
@@ -471,6 +471,7 @@ namespace MIRINIA
                 res = sf.ShowDialog(this);
                 if (res != DialogResult.OK)
                 {
+                    sf.Dispose();
                     return;
                 }
 
@@ -736,9 +737,9 @@ namespace MIRINIA
                 {
                     string filePath = fileDialog.FileName;
 
-                    // A file is first read as the first panel's format; any exception, from
-                    // parsing or from filling in the controls, makes it fall back to the second
-                    // format.
+                    // A file is first read as the first panel's format; a file the serializer
+                    // cannot read as that format (InvalidOperationException) is read as the
+                    // second format. Other errors go to the thread exception handler.
                     try
                     {
                         FS5100.FS5100Settings tempSettingsFromFile = FS5100.FS5100Serializer.readSerialSettings(filePath);
@@ -758,7 +759,7 @@ namespace MIRINIA
 
                         ShowPanel();
                     }
-                    catch
+                    catch (InvalidOperationException)
                     {
                         // An exception here is not caught in this method and goes to the thread
                         // exception handler, which only logs it.
@@ -868,9 +869,8 @@ namespace MIRINIA
 
         private void ExitApplication()
         {
-            // Environment.Exit ends the process without raising Closing, so stopAndClose is
-            // skipped on this path.
-            Environment.Exit(0);
+            // Close raises Closing, so the active panel's stopAndClose runs and may cancel the exit.
+            Close();
         }
 
         private void menuItemExit_Click(object sender, EventArgs e)

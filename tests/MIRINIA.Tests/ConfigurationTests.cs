@@ -116,6 +116,7 @@ namespace MIRINIA.Tests
                     TextBox box = Ui.Field<TextBox>(tabs.TabPages[0].Controls[0], "m_treshold1Box");
                     Assert.True(box.Focus());
                     box.Text = "99";
+                    TabPage oldPage = tabs.TabPages[0];
                     using (Answers errors = Ui.AnswerMessageBox(DialogResult.OK))
                     using (Ui.AnswerFileDialog(m_file))
                     {
@@ -124,6 +125,7 @@ namespace MIRINIA.Tests
                         Assert.Empty(errors);
                     }
                     Assert.Equal("33", Ui.Field<TextBox>(tabs.TabPages[0].Controls[0], "m_treshold1Box").Text);
+                    Assert.True(oldPage.IsDisposed);
                 }
             }
             finally

@@ -308,6 +308,24 @@ namespace MIRINIA.Tests
                 screen.Click("toolStripDisconnect_Click");
                 Assert.True(Ui.PumpUntil(() => screen.Enabled("toolStripConnect")));
                 Assert.False(screen.Enabled("toolStripRead"));
+
+                // Connecting again verifies the panel again: while it is silent, Read stays off.
+                screen.StandIn.Pause(true);
+                try
+                {
+                    screen.Click("toolStripConnect_Click");
+                    Assert.True(screen.Enabled("toolStripDisconnect"));
+                    Assert.False(screen.Enabled("toolStripRead"));
+                }
+                finally
+                {
+                    screen.StandIn.Pause(false);
+                }
+
+                // A disposed panel takes no more of the communicator's events.
+                FS5100Comm comm = screen.Comm;
+                screen.Panel.Dispose();
+                Assert.Null(typeof(FS5100Comm).GetField("centralHandler", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(comm));
             }
         }
 

@@ -334,7 +334,26 @@ namespace MIRINIA.Tests
                     Assert.True(Ui.PumpUntil(() => host.Item("toolStripRead").Enabled));
                     Assert.True(host.Item("toolStripRemote").Enabled);
                     Assert.False(host.Item("toolStripWrite").Enabled);
+
+                    // Connecting again verifies the unit again: while it is silent, Read stays off.
+                    host.Click("toolStripDisconnect");
+                    standIn.Pause(true);
+                    try
+                    {
+                        host.Click("toolStripConnect");
+                        Assert.True(host.Item("toolStripDisconnect").Enabled);
+                        Assert.False(host.Item("toolStripRead").Enabled);
+                    }
+                    finally
+                    {
+                        standIn.Pause(false);
+                    }
                 }
+
+                // A disposed panel takes no more of the communicator's events.
+                FS5100Comm comm = host.Comm;
+                host.Panel.Dispose();
+                Assert.Null(typeof(FS5100Comm).GetField("centralHandler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(comm));
             }
         }
 

@@ -189,15 +189,20 @@ namespace MIRINIA.FS5100
 		private void clearTabControl()
 		{
             SuspendLayout();
-            // The panel read here is never used, so only the Clear below changes anything.
+            // The panel read here is never used; the pages are kept so that they can be disposed,
+            // with their line panels, once they are cleared.
+            TabPage[] pages = new TabPage[m_tabLines.TabCount];
             foreach (TabPage tab in m_tabLines.TabPages)
 			{
                 {
                     FS5100LineSettingsPanel theTabPanel = tab.Controls[0] as FS5100LineSettingsPanel;
+                    pages[m_tabLines.TabPages.IndexOf(tab)] = tab;
                 }
 			}
             m_tabLines.Focus();
             m_tabLines.TabPages.Clear();
+            foreach (TabPage tab in pages)
+                tab.Dispose();
             ResumeLayout(true);
 		}
 		#region IChangeLanguage Members

@@ -886,6 +886,7 @@ namespace MIRINIA.FS5100 {
 		private void showDialog() {
 			ArchiveForm openForm = new ArchiveForm(TempSettings);
 			openForm.ShowDialog();
+			openForm.Dispose();
 		}
 
 		private delegate void ActionDelegate();

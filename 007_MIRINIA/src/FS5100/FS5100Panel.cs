@@ -23,6 +23,7 @@ namespace MIRINIA.FS5100 {
         private FS5100Settings archive = FS5100DafaultSettingsGenerator.generateDefaultSettings();
 
         public FS5100Panel() {
+            initClass();
             this.InitializeComponent();
              enableControls();
 
@@ -173,6 +174,7 @@ namespace MIRINIA.FS5100 {
 
             m_communicator.onLineData -= new FS5100Comm.LineEventHandler(m_communicator_onLineData);
             m_communicator.onControlledOutputsData -= new FS5100Comm.ControlledOutputsEventHandler(m_communicator_onControlledOutputsData);
+            m_communicator.onCentralData -= new FS5100Comm.CentralEventHandler(m_communicator_onCentralData);
             m_communicator.OnComPortStateChanged -= new FS5100Comm.ComPortStateChangedEventHandler(m_communicator_OnComPortStateChanged);
             m_communicator.onAddOnsData -= new FS5100Comm.AddOnsEventHandler(m_communicator_onAddOnsData);
             m_communicator.OnRemoteControlChanged -= new FS5100Comm.RemoteControlChangedEventHandler(m_communicator_OnRemoteControlChanged);
@@ -770,6 +772,10 @@ namespace MIRINIA.FS5100 {
 
         private void toolStripDisconnect_Click(object sender, EventArgs e) {
             if (m_communicator.ComPortOpened) m_communicator.StopListen();
+            // As in stopAndClose: the next connect verifies the unit again.
+            m_commonExecuted = false;
+            m_ready = false;
+            m_modulesExecuted = false;
         }
 
         /// <summary>

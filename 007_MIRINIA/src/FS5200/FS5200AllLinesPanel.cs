@@ -194,12 +194,20 @@ namespace MIRINIA.FS5200
         private void clearTabControl()
         {            
             this.SuspendLayout();            
+            // The pages are kept so that they can be disposed, with their line panels, once they
+            // are cleared.
+            TabPage[] pages = new TabPage[m_tabLines.TabCount];
             foreach (TabPage tabPage in m_tabLines.TabPages)
             {
                 FS5200LineSettingsPanel lineSettPanel = tabPage.Controls[0] as FS5200LineSettingsPanel;
+                pages[m_tabLines.TabPages.IndexOf(tabPage)] = tabPage;
             }            
             m_tabLines.Focus();
             m_tabLines.TabPages.Clear();
+            foreach (TabPage tabPage in pages)
+            {
+                tabPage.Dispose();
+            }
 
             this.ResumeLayout(true);
         }

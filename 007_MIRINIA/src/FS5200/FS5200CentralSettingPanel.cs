@@ -960,6 +960,7 @@ namespace MIRINIA.FS5200
             ArchiveForm archiveForm = new ArchiveForm(this.TempSettings);
 
             archiveForm.ShowDialog();
+            archiveForm.Dispose();
         }
     }
 }

@@ -27,6 +27,7 @@ namespace MIRINIA.FS5200
         #region Construction
         public FS5200Panel()
         {
+            initClass();
             InitializeComponent();
         }
 
@@ -166,6 +167,7 @@ namespace MIRINIA.FS5200
             m_communicator.OnData -= new FS5100Comm.DataEventHandler(m_communicator_OnData);
             m_communicator.onLineData -= new FS5100Comm.LineEventHandler(m_communicator_onLineData);
             m_communicator.onControlledOutputsData -= new FS5100Comm.ControlledOutputsEventHandler(m_communicator_onControlledOutputsData);
+            m_communicator.onCentralData -= new FS5100Comm.CentralEventHandler(m_communicator_onCentralData);
             m_communicator.OnComPortStateChanged -= new FS5100Comm.ComPortStateChangedEventHandler(m_communicator_OnComPortStateChanged);
             m_communicator.onAddOnsData -= new FS5100Comm.AddOnsEventHandler(m_communicator_onAddOnsData);
             m_communicator.OnRemoteControlChanged -= new FS5100Comm.RemoteControlChangedEventHandler(m_communicator_OnRemoteControlChanged);
@@ -1108,6 +1110,10 @@ namespace MIRINIA.FS5200
         private void toolStripDisconnect_Click(object sender, EventArgs e)
         {
             m_communicator.StopListen();
+            // As in stopAndClose: the next connect verifies the unit again.
+            m_commonExecuted = false;
+            m_ready = false;
+            m_modulesExecuted = false;
         }
 
         /// <summary>
