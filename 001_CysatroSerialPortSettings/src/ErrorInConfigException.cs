@@ -7,8 +7,8 @@ namespace Cysatro.SerialPortSettings
     /// </summary>
     public class ErrorInConfigException : Exception
     {
-        public ErrorInConfigException(string errorMassage): 
-            base (errorMassage)
+        public ErrorInConfigException(string errorMessage): 
+            base (errorMessage)
         {
         }
     }

@@ -29,8 +29,8 @@ namespace Cysatro.SerialPortSettings
 			bits = StopBits.Two;
 		}
 
-		public SerialSettings(SerialPort serialPornName, BaudRate baud, Parity parity, StopBits bits){
-			this.serialPortName = serialPornName;
+		public SerialSettings(SerialPort serialPortName, BaudRate baud, Parity parity, StopBits bits){
+			this.serialPortName = serialPortName;
 			this.baud = baud;
 			this.parity = parity;
 			this.bits = bits;
