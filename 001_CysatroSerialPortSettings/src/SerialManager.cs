@@ -63,8 +63,7 @@ namespace Cysatro.SerialPortSettings
             }
             catch
             {
-                ErrorInConfigException error = new ErrorInConfigException("File not found or error in Serial port config file.");
-                throw error;
+                throw new ErrorInConfigException("File not found or error in Serial port config file.");
             }
             finally
             {
@@ -90,19 +89,19 @@ namespace Cysatro.SerialPortSettings
         public static byte ParityToByte(Parity p)
         {    
             // Enum value is passed through unchanged, e.g. Parity.Even gives 2.
-            return (byte)(Int32)p;
+            return (byte)p;
         }
 
         public static byte StopBitsToByte(StopBits b)
         {
             // StopBits.Two yields 2 and One yields 0, not 1.
-            return (byte)(Int32)b;
+            return (byte)b;
         }
 
         public static System.IO.Ports.Parity ParityAppToParity(Parity p)
         {
             // Both enums number None, Odd, Even, Mark and Space from 0 to 4.
-            return (System.IO.Ports.Parity)(Int32)p;
+            return (System.IO.Ports.Parity)p;
         }
 
         public static System.IO.Ports.StopBits StopBitsToStopbits(StopBits b)
