@@ -13,11 +13,11 @@ namespace Cysatro.CommonUtilities
         {
             // Enum.GetName returns null for a value with no named member, so the Replace below
             // throws.
-            string SubSetReason = Enum.GetName(enumType, val);
+            string text = Enum.GetName(enumType, val);
             // Underscores are dropped rather than turned into spaces, e.g. "Not_Set" shows as
             // "NotSet".
-            SubSetReason = SubSetReason.Replace("_", "");
-            return SubSetReason;
+            text = text.Replace("_", "");
+            return text;
         }
 
         public static void FillComboBox(ComboBox comboBox, ComboBoxStyle style, string valueMember, string displayMember, Object dataSource)
@@ -48,9 +48,9 @@ namespace Cysatro.CommonUtilities
             foreach (int value in System.Enum.GetValues(enumType))
             {
                 //Get the string name associated with the specified logical value
-                string SubSetReason = GetEnumReplacedText(enumType, value);
+                string text = GetEnumReplacedText(enumType, value);
                 // Each item stores the int value, so SelectedValue yields an int, not the enum.
-                lstDisplayValue.Add(new EnumsValueText(value, SubSetReason));
+                lstDisplayValue.Add(new EnumsValueText(value, text));
             }
 
             //Bind the Array to the Display of the List
@@ -68,8 +68,8 @@ namespace Cysatro.CommonUtilities
             foreach (int value in System.Enum.GetValues(enumType))
             {
                 //Get the string name associated with the specified logical value
-                string SubSetReason = GetEnumReplacedText(enumType, value);
-                lstDisplayValue.Add(new EnumsValueText(value, SubSetReason));
+                string text = GetEnumReplacedText(enumType, value);
+                lstDisplayValue.Add(new EnumsValueText(value, text));
             }
 
             //Bind the Array to the Display of the List
@@ -88,8 +88,8 @@ namespace Cysatro.CommonUtilities
             foreach (int value in System.Enum.GetValues(enumType))
             {
                 //Get the string name associated with the specified logical value
-                string SubSetReason = GetEnumReplacedText(enumType, value);
-                lstDisplayValue.Add(new EnumsValueText(value, SubSetReason));
+                string text = GetEnumReplacedText(enumType, value);
+                lstDisplayValue.Add(new EnumsValueText(value, text));
             }
             // Here DataSource is set first, so the list rebinds when the member names change
             // afterwards.
