@@ -18,14 +18,10 @@ namespace CommonUtilities
 
             try
             {
-                string filename = null;
-
-                filename = DEF_LOGFILE_NAME;
-
                 // The MIRINIA subfolder is not created here; if it is absent, opening the stream
                 // throws and the entry is lost.
                 string path = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\MIRINIA";
-                path = path + "\\" + filename;
+                path = path + "\\" + DEF_LOGFILE_NAME;
 
                 // OpenOrCreate does not truncate, and moving Position to Length below makes each
                 // call append.
