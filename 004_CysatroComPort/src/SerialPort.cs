@@ -7,7 +7,7 @@ namespace Cysatro.ComPort
   /// </summary>
   public class SerialPort
   {
-    private System.IO.Ports.SerialPort serialPort1 = null;
+    private System.IO.Ports.SerialPort serialPort = null;
 
     /// <summary>
     /// Always sets no parity and two stop bits, whatever Parity and StopBits are passed.
@@ -16,34 +16,34 @@ namespace Cysatro.ComPort
     {
      
 
-      serialPort1 = new System.IO.Ports.SerialPort();
-      serialPort1.PortName = "COM" + PortNum.ToString();	//Set port name
-      serialPort1.BaudRate = Baud;	//Set baud rate
-      serialPort1.Parity = System.IO.Ports.Parity.None;	//Set parity
-      serialPort1.DataBits = 8;	//Set data bit length
-      serialPort1.StopBits = System.IO.Ports.StopBits.Two;	//Set stop bit length
+      serialPort = new System.IO.Ports.SerialPort();
+      serialPort.PortName = "COM" + PortNum.ToString();	//Set port name
+      serialPort.BaudRate = Baud;	//Set baud rate
+      serialPort.Parity = System.IO.Ports.Parity.None;	//Set parity
+      serialPort.DataBits = 8;	//Set data bit length
+      serialPort.StopBits = System.IO.Ports.StopBits.Two;	//Set stop bit length
     }
 
     public bool Opened
     {
-      get { return serialPort1.IsOpen; }
+      get { return serialPort.IsOpen; }
     }
 
     public void InitCom(int PortNum, int Baud, byte Parity, byte StopBits)
     {
-      serialPort1.PortName = "COM" + PortNum.ToString();	//Set port name
-      serialPort1.BaudRate = Baud;	//Set baud rate
-      serialPort1.Parity = System.IO.Ports.Parity.None;	//Set parity
-      serialPort1.DataBits = 8;	//Set data bit length
-      serialPort1.StopBits = System.IO.Ports.StopBits.Two;	//Set stop bit length
+      serialPort.PortName = "COM" + PortNum.ToString();	//Set port name
+      serialPort.BaudRate = Baud;	//Set baud rate
+      serialPort.Parity = System.IO.Ports.Parity.None;	//Set parity
+      serialPort.DataBits = 8;	//Set data bit length
+      serialPort.StopBits = System.IO.Ports.StopBits.Two;	//Set stop bit length
     }
     public void Open()
     {
-      serialPort1.Open();						//Open Port
+      serialPort.Open();						//Open Port
     }
     public void Close()
     {
-      serialPort1.Close();
+      serialPort.Close();
     }
 
 
@@ -54,13 +54,13 @@ namespace Cysatro.ComPort
     {
       byte[] bytes = new byte[numBytes];
 
-      serialPort1.Read(bytes, 0, numBytes);
+      serialPort.Read(bytes, 0, numBytes);
 
       return bytes;
     }
     public void Write(byte[] WriteBytes)
     {
-      serialPort1.Write(WriteBytes, 0, WriteBytes.Length);
+      serialPort.Write(WriteBytes, 0, WriteBytes.Length);
     }
 
     /// <summary>
@@ -69,7 +69,7 @@ namespace Cysatro.ComPort
     public void Write(string Command)
     {
 
-      serialPort1.Write(Command);
+      serialPort.Write(Command);
     }
   }
 }
