@@ -278,10 +278,6 @@ namespace MIRINIA
 
     public const string FIRE_NOT_CORRESPOND_CAPTION =
       "fire.not.correspond.caption";
-		/// <summary>
-		/// This line is indented with tabs instead of spaces; the key itself follows the same rules
-		/// as the rest.
-		/// </summary>
 		public const string FIRE_NOT_CORRESPOND_MESSAGE =
 			"fire.not.correspond.message";
 
