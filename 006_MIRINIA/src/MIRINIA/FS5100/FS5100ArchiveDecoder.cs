@@ -44,8 +44,7 @@ namespace MIRINIA.FS5100
         private static FSSettings.ArchiveItem getFromMessage(byte[] bytes)
         {
             FSSettings.ArchiveItem item = new FSSettings.ArchiveItem();
-            byte lowerByte = bytes[0];
-            byte messageType = (byte)(lowerByte & 0x07);
+            byte messageType = (byte)(bytes[0] & 0x07);
             // Any even value in the low three bits marks a line or monitored-output event. Odd
             // values 1, 3 and 5 pick test, fault and system events.
             if ((messageType & 0x01) == 0)
@@ -83,8 +82,7 @@ namespace MIRINIA.FS5100
         {
             FSSettings.ArchiveItem item = new FSSettings.ArchiveItem();
             byte code = (byte)((b & 0x38) >> 0x03);
-             byte rep = code;
-             switch (rep)
+             switch (code)
              {
                  case 0:
                      item.EventName = FSSettings.Resources.h1D;
@@ -116,8 +114,7 @@ namespace MIRINIA.FS5100
                 item.Description = FSSettings.Resources.ExitFaultCondition;
             }
             byte code = (byte)((b & 0xF0) >> 0x04);
-            byte rep = code;
-            switch (rep)
+            switch (code)
             {
                 case 3:
                     item.EventName = FSSettings.Resources._5100_h03;

@@ -24,9 +24,7 @@ namespace MIRINIA.FS5200
             for(int i=0;i<archiveBytes.Count;i+=10)
             {
                 byte[] messageBuffer = archiveBytes.GetRange(i, 10).ToArray();
-                FSSettings.ArchiveItem item = getFromMessage(messageBuffer);
-               
-                resultList.Add(item);
+                resultList.Add(getFromMessage(messageBuffer));
             }
             return resultList;
         }
