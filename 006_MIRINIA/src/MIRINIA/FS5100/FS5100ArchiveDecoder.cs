@@ -104,8 +104,8 @@ namespace MIRINIA.FS5100
         public static FSSettings.ArchiveItem getFaultMessage(byte b)
         {
             FSSettings.ArchiveItem item = new FSSettings.ArchiveItem();
-            bool enterTest = (b & 0x08) > 0 ? true : false;
-            if (enterTest)
+            bool enterFault = (b & 0x08) > 0 ? true : false;
+            if (enterFault)
             {
                 item.Description = FSSettings.Resources.EnterFaultCondition;
             }
