@@ -104,7 +104,7 @@ namespace MIRINIA.FS5100
         public static FSSettings.ArchiveItem getFaultMessage(byte b)
         {
             FSSettings.ArchiveItem item = new FSSettings.ArchiveItem();
-            bool enterFault = (b & 0x08) > 0 ? true : false;
+            bool enterFault = (b & 0x08) > 0;
             if (enterFault)
             {
                 item.Description = FSSettings.Resources.EnterFaultCondition;
@@ -156,7 +156,7 @@ namespace MIRINIA.FS5100
         public static FSSettings.ArchiveItem getLineInTestMessage(byte b)
         {
             FSSettings.ArchiveItem item = new FSSettings.ArchiveItem();
-            bool enterTest = (b & 0x08) > 0 ? true : false;
+            bool enterTest = (b & 0x08) > 0;
             byte line = (byte)(b & 0x70);
             int linenum = (line >> 4) + 1;
             item.EventName = FSSettings.Resources.h0F;
@@ -178,7 +178,7 @@ namespace MIRINIA.FS5100
         public static FSSettings.ArchiveItem getLineAndIOMessage(byte b)
         {
             FSSettings.ArchiveItem item = new FSSettings.ArchiveItem();
-            bool line = (b & 0x80) == 0 ? true : false;
+            bool line = (b & 0x80) == 0;
             byte num = (byte)(b & 0x70);//line or io number   0 - 7
             int linenum = (num >> 0x04) + 1;//1--8
             byte status = (byte)((b & 0x0E) >> 0x01);//status
