@@ -13,7 +13,7 @@ namespace MIRINIA.FS5200
         public static void serializeData(string fileName, FS5200Settings settings)
         {
             StreamWriter xmlWriter = null;
-            System.Xml.Serialization.XmlSerializer xmlSerializer = null;
+            XmlSerializer xmlSerializer = null;
             try
             {
                 xmlSerializer = new XmlSerializer(typeof(FS5200Settings));
@@ -45,16 +45,16 @@ namespace MIRINIA.FS5200
         public static FS5200Settings readSerialSettings(string fileName)
         {
             FS5200Settings settings = null;
-            System.Xml.Serialization.XmlSerializer xmlSerialize = null;
+            XmlSerializer xmlSerializer = null;
             FileStream xmlReader = null;
             try
             {
-                xmlSerialize = new XmlSerializer(typeof(FS5200Settings));
+                xmlSerializer = new XmlSerializer(typeof(FS5200Settings));
                 FileInfo fileInfo = new FileInfo(fileName);
                 if (fileInfo.Exists)
                 {
                     xmlReader = fileInfo.OpenRead();
-                    settings = (FS5200Settings)xmlSerialize.Deserialize(xmlReader);
+                    settings = (FS5200Settings)xmlSerializer.Deserialize(xmlReader);
                 }
                 else
                 {
