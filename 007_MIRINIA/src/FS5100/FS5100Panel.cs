@@ -1,5 +1,6 @@
 namespace MIRINIA.FS5100 {
     using Cysatro.SerialPortSettings;
+    using MIRINIA.Constants;
     using MIRINIA.FS5100Communicator;
     using MIRINIA.MIRINIAValidator;
     using System;
@@ -503,29 +504,29 @@ namespace MIRINIA.FS5100 {
         private void addCommandStatus(int command, CommandStatus status) {
             String c = String.Empty;
             switch (command) {
-                case 21761: c = Resources.getString("main.panel.menu.write.null.line"); break;
-                case 21762: c = Resources.getString("main.panel.menu.write.stop.alarm"); break;
-                case 21763: c = Resources.getString("main.panel.menu.write.start.alarm"); break;
-                case 21764: c = Resources.getString("main.panel.menu.write.allow.line"); break;
-                case 21765: c = Resources.getString("main.panel.menu.write.deny.line"); break;
-                case 21766: c = Resources.getString("main.panel.menu.write.allow.output"); break;
-                case 21767: c = Resources.getString("main.panel.menu.write.deny.output"); break;
-                case 21768: c = Resources.getString("main.panel.tool.button.remote"); break;
-                case 21769: c = Resources.getString("main.panel.menu.write.send.line"); break;
-                case 21770: c = Resources.getString("main.panel.menu.write.central.settings"); break;
+                case FS5100Constants.CMDZEROLINE: c = Resources.getString("main.panel.menu.write.null.line"); break;
+                case FS5100Constants.CMD_STOP_ALARM: c = Resources.getString("main.panel.menu.write.stop.alarm"); break;
+                case FS5100Constants.CMD_START_ALARM: c = Resources.getString("main.panel.menu.write.start.alarm"); break;
+                case FS5100Constants.CMDALLOWLINE: c = Resources.getString("main.panel.menu.write.allow.line"); break;
+                case FS5100Constants.CMDDENYLINE: c = Resources.getString("main.panel.menu.write.deny.line"); break;
+                case FS5100Constants.CMDOUTPUTENABLE: c = Resources.getString("main.panel.menu.write.allow.output"); break;
+                case FS5100Constants.CMDOUTPUTDISABLE: c = Resources.getString("main.panel.menu.write.deny.output"); break;
+                case FS5100Constants.CMDREMOTECNTR: c = Resources.getString("main.panel.tool.button.remote"); break;
+                case FS5100Constants.CMDWRLINE: c = Resources.getString("main.panel.menu.write.send.line"); break;
+                case FS5100Constants.CMDWRCENT: c = Resources.getString("main.panel.menu.write.central.settings"); break;
                 case 21771:
                 case 21772:
                 case 21773:
                 case 21774:
                 case 21775: break;
-                case 21776: c = Resources.getString("main.panel.menu.read.archive"); break;
-                case 21777: c = Resources.getString("main.panel.menu.read.fire.counter"); break;
-                case 21778: c = Resources.getString("main.panel.menu.delete.archive"); break;
+                case FS5100Constants.CMDREADARCH: c = Resources.getString("main.panel.menu.read.archive"); break;
+                case FS5100Constants.CMD_READ_FIRECOUNTER: c = Resources.getString("main.panel.menu.read.fire.counter"); break;
+                case FS5100Constants.CMD_DEL_ARCHIVE: c = Resources.getString("main.panel.menu.delete.archive"); break;
 
                 // The common command is the first step after connecting. Any status other than
                 // EXECUTED drops the connection and tells the user, so later commands are never
                 // sent to a panel that did not answer.
-                case 17215: c = Resources.getString("main.panel.menu.write.common.command");
+                case FS5100Constants.CMDCOMMON: c = Resources.getString("main.panel.menu.write.common.command");
                     if (status == CommandStatus.Executed) {
                         m_commonExecuted = true;
                         enableControls();
@@ -538,11 +539,11 @@ namespace MIRINIA.FS5100 {
                         MessageBox.Show(this, Res.ErrorConnectMessage, Res.ErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     break;
-                case 17230: c = Resources.getString("main.panel.menu.write.id.command"); break;
-                case 21808: c = Resources.getString("main.panel.menu.read.line"); break;
+                case FS5100Constants.CMDNEWID: c = Resources.getString("main.panel.menu.write.id.command"); break;
+                case FS5100Constants.CMDREADLINE: c = Resources.getString("main.panel.menu.read.line"); break;
                 // Whether the add-ons read succeeded feeds straight into enableControls, together
                 // with the count check in onAddonsData.
-                case 21813: c = Resources.getString("main.panel.menu.read.add.ons");
+                case FS5100Constants.CMDREADADDONS: c = Resources.getString("main.panel.menu.read.add.ons");
                     if (status == CommandStatus.Executed) {
                         m_modulesExecuted = true;
                         enableControls();
@@ -551,22 +552,22 @@ namespace MIRINIA.FS5100 {
                         enableControls();
                     }
                     break;
-                case 21792: c = Resources.getString("main.panel.menu.read.clock"); break;
-                case 21793: c = Resources.getString("main.panel.menu.write.clock"); break;
-                case 21794: c = Resources.getString("main.panel.menu.write.clock.const"); break;
-                case 21809: c = Resources.getString("main.panel.menu.read.central"); break;
-                case 21810: c = Resources.getString("main.panel.menu.read.testlines"); break;
-                case 21811: c = Resources.getString("main.panel.menu.read.disablelines"); break;
-                case 21812: c = Resources.getString("main.panel.menu.read.denied.outputs"); break;
-                case 21814: c = Resources.getString("main.panel.menu.read.lines.fire1"); break;
-                case 21815: c = Resources.getString("main.panel.menu.read.lines.fire2"); break;
-                case 21816: c = Resources.getString("main.panel.menu.read.faults"); break;
-                case 21817: c = Resources.getString("main.panel.menu.read.lines.stat"); break;
-                case 21818: c = Resources.getString("main.panel.menu.read.output.stat"); break;
-                case 21819: c = Resources.getString("main.panel.menu.read.seq.lines"); break;
-                case 21824: c = Resources.getString("main.panel.menu.write.tel"); break;
-                case 21825: c = Resources.getString("main.panel.menu.read.tel"); break;
-                case 22015: c = Resources.getString("main.panel.menu.write.sys.def"); break;
+                case FS5100Constants.CMD_READ_CLOCK: c = Resources.getString("main.panel.menu.read.clock"); break;
+                case FS5100Constants.CMD_WRITE_CLOCK: c = Resources.getString("main.panel.menu.write.clock"); break;
+                case FS5100Constants.CMD_WRITE_CLOCKCONST: c = Resources.getString("main.panel.menu.write.clock.const"); break;
+                case FS5100Constants.CMDREADCENTR: c = Resources.getString("main.panel.menu.read.central"); break;
+                case FS5100Constants.CMDREADLINESINTEST: c = Resources.getString("main.panel.menu.read.testlines"); break;
+                case FS5100Constants.CMDREADDISABLEDLINES: c = Resources.getString("main.panel.menu.read.disablelines"); break;
+                case FS5100Constants.CMDREADDISABLEDOUTPS: c = Resources.getString("main.panel.menu.read.denied.outputs"); break;
+                case FS5100Constants.CMDREADLINESINFIRE1: c = Resources.getString("main.panel.menu.read.lines.fire1"); break;
+                case FS5100Constants.CMDREADLINESINFIRE2: c = Resources.getString("main.panel.menu.read.lines.fire2"); break;
+                case FS5100Constants.CMDREADFAULTS: c = Resources.getString("main.panel.menu.read.faults"); break;
+                case FS5100Constants.CMDREADLINESSTATES: c = Resources.getString("main.panel.menu.read.lines.stat"); break;
+                case FS5100Constants.CMDREADCONTOUTPUTSSTA: c = Resources.getString("main.panel.menu.read.output.stat"); break;
+                case FS5100Constants.CMDREADSEQLINESINFIRE: c = Resources.getString("main.panel.menu.read.seq.lines"); break;
+                case FS5100Constants.CMDWRTELEPHONE: c = Resources.getString("main.panel.menu.write.tel"); break;
+                case FS5100Constants.CMDREADTELEPHONE: c = Resources.getString("main.panel.menu.read.tel"); break;
+                case FS5100Constants.CMDWRSYSDEF: c = Resources.getString("main.panel.menu.write.sys.def"); break;
 
                 default: break;
             }
