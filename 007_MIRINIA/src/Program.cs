@@ -240,13 +240,13 @@ namespace MIRINIA
             this.menuItemFireStation.Index = 0;
             this.menuItemFireStation.Text = "Fire Station";
             this.menuItemFireStation.Visible = false;
-            this.menuItemFireStation.Click += new System.EventHandler(this.menuItem4_Click);
+            this.menuItemFireStation.Click += new System.EventHandler(this.menuItemFireStation_Click);
             // 
             // menuItemSerialPort
             // 
             this.menuItemSerialPort.Index = 1;
             this.menuItemSerialPort.Text = "Serial Port";
-            this.menuItemSerialPort.Click += new System.EventHandler(this.menuItem8_Click);
+            this.menuItemSerialPort.Click += new System.EventHandler(this.menuItemSerialPort_Click);
             // 
             // menuItemLanguage
             // 
@@ -261,13 +261,13 @@ namespace MIRINIA
             // 
             this.menuItemEnglish.Index = 0;
             this.menuItemEnglish.Text = "English";
-            this.menuItemEnglish.Click += new System.EventHandler(this.menuItem10_Click);
+            this.menuItemEnglish.Click += new System.EventHandler(this.menuItemEnglish_Click);
             // 
             // menuItemTr
             // 
             this.menuItemTr.Index = 2;
             this.menuItemTr.Text = "Turkish";
-            this.menuItemTr.Click += new System.EventHandler(this.menuItem11_Click);
+            this.menuItemTr.Click += new System.EventHandler(this.menuItemTr_Click);
             // 
             // menuItemHelp
             // 
@@ -402,7 +402,7 @@ namespace MIRINIA
 
         }
 
-        private void menuItem8_Click(object sender, EventArgs e)
+        private void menuItemSerialPort_Click(object sender, EventArgs e)
         {
             DialogResult dr;
             SerialPortSettingsForm spsf = new SerialPortSettingsForm();
@@ -455,7 +455,7 @@ namespace MIRINIA
             ApplicationManager.s_fds = ApplicationManager.getFireStations(Configuration.getFireStationFileName());
         }
 
-        private void menuItem4_Click(object sender, EventArgs e)
+        private void menuItemFireStation_Click(object sender, EventArgs e)
         {
             SelectFireStation sf = new SelectFireStation(true);
             FSDataSet.FireStationRow fsr = null;
@@ -811,7 +811,7 @@ namespace MIRINIA
         }
         #endregion
 
-        private void menuItem10_Click(object sender, EventArgs e)
+        private void menuItemEnglish_Click(object sender, EventArgs e)
         {
             // The culture is saved to user settings so Main applies it on the next start, and set
             // on the current thread so changeLanguage picks it up now.
@@ -823,7 +823,7 @@ namespace MIRINIA
             changeLanguage();
         }
 
-        private void menuItem11_Click(object sender, EventArgs e)
+        private void menuItemTr_Click(object sender, EventArgs e)
         {
             // The culture is saved to user settings so Main applies it on the next start, and set
             // on the current thread so changeLanguage picks it up now.
