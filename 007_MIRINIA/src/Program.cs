@@ -101,7 +101,7 @@ namespace MIRINIA
             Logger.writeInLogFile(e.Exception.ToString());
         }
 
-        #region PanelsPropertes
+        #region PanelsProperties
         /// <summary>
         /// The panel of the currently active tab
         /// </summary>
