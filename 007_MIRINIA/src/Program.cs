@@ -53,7 +53,6 @@ namespace MIRINIA
             // changeLanguage must run after initFireStations, because it calls into both panels
             // and would fail on null fields if run earlier.
             changeLanguage();
-            changeLanguage();
         }
 
         [STAThread]
