@@ -333,7 +333,7 @@ namespace MIRINIA
 			// list or the assignment throws.
 			comboBoxType.SelectedIndex = m_fsRow.Type;
 
-			if (m_fsRow.Type == 0)
+			if (m_fsRow.Type == (int)FSTypes.FSTypes._FS_5100)
 			{
 				// Lines map to checks: 2 means none, 5 means 5101, 8 means 5102. Other values
 				// clear both.

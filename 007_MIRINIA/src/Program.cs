@@ -687,7 +687,7 @@ namespace MIRINIA
             // ShowPanel then shows it again.
             switch (fsr.Type)
             {
-                case 0: //FS5100
+                case (int)FSTypes.FSTypes._FS_5100:
                     FS5100.FS5100Settings tempSettings = FS5100.FS5100DafaultSettingsGenerator.generateDefaultSettings();
                     tempSettings.NumberOfLines = lines;
                     tempSettings.NumberOfOutputs = controlledOutputs;
@@ -704,7 +704,7 @@ namespace MIRINIA
                     catch (Exception) { }
                     m_currentPanel = m_fireType1;
                     break;
-                case 1: //FS5200
+                case (int)FSTypes.FSTypes._FS_5200:
                     FS5200.FS5200Settings tempSettings2 = FS5200.FS5200DafaultSettingsGenerator.generateDefaultSettings();
                     tempSettings2.NumberOfLines = lines;
                     tempSettings2.NumberOfOutputs = controlledOutputs;
