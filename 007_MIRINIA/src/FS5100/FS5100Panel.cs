@@ -16,8 +16,8 @@ namespace MIRINIA.FS5100 {
         private delegate void UICallbackCommandStatus(int command, CommandStatus status);
         private delegate void UICallbackListView(string c, string s);
         private delegate void UICounter(string counter);
-        private delegate void UIWriteTelephonMessage(bool isPulse, string tel, int telNumber);
-        private delegate void UICallbackCentralData(int newIdNUmber, int recognitionTime, int baudRate, bool modemEnabled, byte language);
+        private delegate void UIWriteTelephoneMessage(bool isPulse, string tel, int telNumber);
+        private delegate void UICallbackCentralData(int newIdNumber, int recognitionTime, int baudRate, bool modemEnabled, byte language);
         private delegate void UIDateTimeChange(DateTime datetime, int constant);
         private delegate void UIDisabledLineCheck(byte b);
         
@@ -259,7 +259,7 @@ namespace MIRINIA.FS5100 {
             bool isPulse = args.isPulse;
             string tel = args.Telephone;
             int telNumber = args.TelephoneNumber;
-            UIWriteTelephonMessage addRow = new UIWriteTelephonMessage(writeTelephoneMessage);
+            UIWriteTelephoneMessage addRow = new UIWriteTelephoneMessage(writeTelephoneMessage);
             Invoke(addRow, new object[] { isPulse, tel, telNumber });
         }
 
@@ -311,17 +311,17 @@ namespace MIRINIA.FS5100 {
             // The cast through "as" gives null for an unexpected payload type, and reading its
             // fields would then throw on the communicator's thread.
             FS5100CentralSettings central = args.CentralData as FS5100CentralSettings;
-            int newIdNUmber = central.NewIDNumber;
+            int newIdNumber = central.NewIDNumber;
             int recognitionTime = central.RecognitionTime;
             int baudRate = central.BaudRate;
             bool modemEnabled = central.ModemEnabled;
             byte language = central.Language;
             UICallbackCentralData addRow = new UICallbackCentralData(onCentralData);
-            Invoke(addRow, new object[] { newIdNUmber, recognitionTime, baudRate, modemEnabled, language });
+            Invoke(addRow, new object[] { newIdNumber, recognitionTime, baudRate, modemEnabled, language });
         }
 
-        private void onCentralData(int newIdNUmber, int recognitionTime, int baudRate, bool modemEnabled, byte language) {
-            m_fireType1SettingsPanel.IDNumberBox.Text = newIdNUmber.ToString();
+        private void onCentralData(int newIdNumber, int recognitionTime, int baudRate, bool modemEnabled, byte language) {
+            m_fireType1SettingsPanel.IDNumberBox.Text = newIdNumber.ToString();
             m_fireType1SettingsPanel.RecognitionTimeBox.Text = recognitionTime.ToString();
             m_fireType1SettingsPanel.setBaudCombo(baudRate);
             m_fireType1SettingsPanel.ModemCheck.Checked = modemEnabled;

@@ -1042,7 +1042,7 @@ namespace MIRINIA.FS5200
             bool isPulse = args.isPulse;
             string telephone = args.Telephone;
             int telephoneNumber = args.TelephoneNumber;
-            UIWriteTelephonMessage d = writeTelephoneMessage;
+            UIWriteTelephoneMessage d = writeTelephoneMessage;
             Invoke(d, isPulse, telephone, telephoneNumber);
         }
 
@@ -1729,7 +1729,7 @@ namespace MIRINIA.FS5200
         delegate void UICounter(string counter);
         delegate void UIDisabledLineCheck(byte[] b);
         delegate void UIWriteTextMessage(string message, int lineNumber);
-        delegate void UIWriteTelephonMessage(bool isPulse, string tel, int telNumber);
+        delegate void UIWriteTelephoneMessage(bool isPulse, string tel, int telNumber);
         delegate void UICallbackOutputsData(byte check);
         #endregion
     }
