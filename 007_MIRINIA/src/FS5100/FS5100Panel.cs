@@ -786,7 +786,6 @@ namespace MIRINIA.FS5100 {
         private void toolStripRemote_Click(object sender, EventArgs e) {
             FS5100Settings settings = getControlsData();
             if (settings == null) return;
-            int id = m_communicator.IDNumber;
             m_communicator.FSSettings = settings;
             m_communicator.StartRemoteSettings();
         }

@@ -1051,8 +1051,7 @@ namespace MIRINIA.FS5200
         /// </summary>
         private void writeTelephoneMessage(bool isPulse, string tel, int telNumber)
         {
-            int num = telNumber;
-            switch (num)
+            switch (telNumber)
             {
                 case 1:
                     m_fireType1SettingsPanel.P1.Checked = isPulse;
@@ -1147,7 +1146,6 @@ namespace MIRINIA.FS5200
             {
                 return;
             }
-            int id = m_communicator.IDNumber;
             m_communicator.FSSettings = settings;
             m_communicator.StartRemoteSettings();
         }
