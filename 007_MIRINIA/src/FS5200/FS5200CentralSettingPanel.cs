@@ -908,7 +908,7 @@ namespace MIRINIA.FS5200
             m_groupTel4.Text = Resources.getString("central.panel.tel.4");
             m_constLabel.Text = Resources.getString("central.panel.const");
             m_countFire.Text = Resources.getString("central.panel.count");
-            m_recognitionTimeBox.ErrorMessage = Resources.getString("central.panel.recognition") + MIRINIAValidator.BaseValidator.getIntervalString(0, (int)byte.MaxValue);
+            m_recognitionTimeBox.ErrorMessage = Resources.getString("central.panel.recognition") + MIRINIAValidator.BaseValidator.getIntervalString(0, byte.MaxValue);
             m_idNumberBox.ErrorMessage = Resources.getString("central.panel.id") + MIRINIAValidator.BaseValidator.getIntervalString(0, 9999);
 
             m_tel2Box.ErrorMessage = Res.TelephoneIncorrctValue;
