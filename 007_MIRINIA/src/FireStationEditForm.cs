@@ -197,7 +197,7 @@ namespace MIRINIA
             this.m_5203Check.Size = new System.Drawing.Size(56, 24);
             this.m_5203Check.TabIndex = 0;
             this.m_5203Check.Text = "5203";
-            this.m_5203Check.CheckedChanged += new System.EventHandler(this.m_5203check_CheckedChanged);
+            this.m_5203Check.CheckedChanged += new System.EventHandler(this.m_5203Check_CheckedChanged);
             // 
             // richTextBoxNotes
             // 
@@ -597,7 +597,7 @@ namespace MIRINIA
 		/// <summary>
 		/// 5203 and 5204 are exclusive; checking one clears the other.
 		/// </summary>
-		private void m_5203check_CheckedChanged(object sender, System.EventArgs e)
+		private void m_5203Check_CheckedChanged(object sender, System.EventArgs e)
 		{
 			if (!m_5203Check.Checked)
 			{

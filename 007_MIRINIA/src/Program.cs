@@ -46,7 +46,7 @@ namespace MIRINIA
 
             loadSerialSettings();
 
-            loadFirestations();
+            loadFireStations();
 
             initFireStations();
 
@@ -449,7 +449,7 @@ namespace MIRINIA
         /// <summary>
         /// Method used for loading FireStations
         /// </summary>
-        private void loadFirestations()
+        private void loadFireStations()
         {
             ApplicationManager.s_fds = ApplicationManager.getFireStations(Configuration.getFireStationFileName());
         }
