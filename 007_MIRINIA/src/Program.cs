@@ -46,13 +46,12 @@ namespace MIRINIA
 
             loadSerialSettings();
 
-            loadFirestations();
+            loadFireStations();
 
             initFireStations();
 
             // changeLanguage must run after initFireStations, because it calls into both panels
             // and would fail on null fields if run earlier.
-            changeLanguage();
             changeLanguage();
         }
 
@@ -101,7 +100,7 @@ namespace MIRINIA
             Logger.writeInLogFile(e.Exception.ToString());
         }
 
-        #region PanelsPropertes
+        #region PanelsProperties
         /// <summary>
         /// The panel of the currently active tab
         /// </summary>
@@ -240,13 +239,13 @@ namespace MIRINIA
             this.menuItemFireStation.Index = 0;
             this.menuItemFireStation.Text = "Fire Station";
             this.menuItemFireStation.Visible = false;
-            this.menuItemFireStation.Click += new System.EventHandler(this.menuItem4_Click);
+            this.menuItemFireStation.Click += new System.EventHandler(this.menuItemFireStation_Click);
             // 
             // menuItemSerialPort
             // 
             this.menuItemSerialPort.Index = 1;
             this.menuItemSerialPort.Text = "Serial Port";
-            this.menuItemSerialPort.Click += new System.EventHandler(this.menuItem8_Click);
+            this.menuItemSerialPort.Click += new System.EventHandler(this.menuItemSerialPort_Click);
             // 
             // menuItemLanguage
             // 
@@ -261,13 +260,13 @@ namespace MIRINIA
             // 
             this.menuItemEnglish.Index = 0;
             this.menuItemEnglish.Text = "English";
-            this.menuItemEnglish.Click += new System.EventHandler(this.menuItem10_Click);
+            this.menuItemEnglish.Click += new System.EventHandler(this.menuItemEnglish_Click);
             // 
             // menuItemTr
             // 
             this.menuItemTr.Index = 2;
             this.menuItemTr.Text = "Turkish";
-            this.menuItemTr.Click += new System.EventHandler(this.menuItem11_Click);
+            this.menuItemTr.Click += new System.EventHandler(this.menuItemTr_Click);
             // 
             // menuItemHelp
             // 
@@ -402,7 +401,7 @@ namespace MIRINIA
 
         }
 
-        private void menuItem8_Click(object sender, EventArgs e)
+        private void menuItemSerialPort_Click(object sender, EventArgs e)
         {
             DialogResult dr;
             SerialPortSettingsForm spsf = new SerialPortSettingsForm();
@@ -450,12 +449,12 @@ namespace MIRINIA
         /// <summary>
         /// Method used for loading FireStations
         /// </summary>
-        private void loadFirestations()
+        private void loadFireStations()
         {
             ApplicationManager.s_fds = ApplicationManager.getFireStations(Configuration.getFireStationFileName());
         }
 
-        private void menuItem4_Click(object sender, EventArgs e)
+        private void menuItemFireStation_Click(object sender, EventArgs e)
         {
             SelectFireStation sf = new SelectFireStation(true);
             FSDataSet.FireStationRow fsr = null;
@@ -688,7 +687,7 @@ namespace MIRINIA
             // ShowPanel then shows it again.
             switch (fsr.Type)
             {
-                case 0: //FS5100
+                case (int)FSTypes.FSTypes._FS_5100:
                     FS5100.FS5100Settings tempSettings = FS5100.FS5100DafaultSettingsGenerator.generateDefaultSettings();
                     tempSettings.NumberOfLines = lines;
                     tempSettings.NumberOfOutputs = controlledOutputs;
@@ -705,7 +704,7 @@ namespace MIRINIA
                     catch (Exception) { }
                     m_currentPanel = m_fireType1;
                     break;
-                case 1: //FS5200
+                case (int)FSTypes.FSTypes._FS_5200:
                     FS5200.FS5200Settings tempSettings2 = FS5200.FS5200DafaultSettingsGenerator.generateDefaultSettings();
                     tempSettings2.NumberOfLines = lines;
                     tempSettings2.NumberOfOutputs = controlledOutputs;
@@ -811,7 +810,7 @@ namespace MIRINIA
         }
         #endregion
 
-        private void menuItem10_Click(object sender, EventArgs e)
+        private void menuItemEnglish_Click(object sender, EventArgs e)
         {
             // The culture is saved to user settings so Main applies it on the next start, and set
             // on the current thread so changeLanguage picks it up now.
@@ -823,7 +822,7 @@ namespace MIRINIA
             changeLanguage();
         }
 
-        private void menuItem11_Click(object sender, EventArgs e)
+        private void menuItemTr_Click(object sender, EventArgs e)
         {
             // The culture is saved to user settings so Main applies it on the next start, and set
             // on the current thread so changeLanguage picks it up now.

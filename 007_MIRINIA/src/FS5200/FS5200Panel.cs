@@ -1042,7 +1042,7 @@ namespace MIRINIA.FS5200
             bool isPulse = args.isPulse;
             string telephone = args.Telephone;
             int telephoneNumber = args.TelephoneNumber;
-            UIWriteTelephonMessage d = writeTelephoneMessage;
+            UIWriteTelephoneMessage d = writeTelephoneMessage;
             Invoke(d, isPulse, telephone, telephoneNumber);
         }
 
@@ -1051,8 +1051,7 @@ namespace MIRINIA.FS5200
         /// </summary>
         private void writeTelephoneMessage(bool isPulse, string tel, int telNumber)
         {
-            int num = telNumber;
-            switch (num)
+            switch (telNumber)
             {
                 case 1:
                     m_fireType1SettingsPanel.P1.Checked = isPulse;
@@ -1147,7 +1146,6 @@ namespace MIRINIA.FS5200
             {
                 return;
             }
-            int id = m_communicator.IDNumber;
             m_communicator.FSSettings = settings;
             m_communicator.StartRemoteSettings();
         }
@@ -1729,7 +1727,7 @@ namespace MIRINIA.FS5200
         delegate void UICounter(string counter);
         delegate void UIDisabledLineCheck(byte[] b);
         delegate void UIWriteTextMessage(string message, int lineNumber);
-        delegate void UIWriteTelephonMessage(bool isPulse, string tel, int telNumber);
+        delegate void UIWriteTelephoneMessage(bool isPulse, string tel, int telNumber);
         delegate void UICallbackOutputsData(byte check);
         #endregion
     }
