@@ -169,7 +169,7 @@ namespace MIRINIA.Tests
             link.ArchiveEnded.Reset();
             link.Comm.ReadArchive();
             Assert.True(link.ArchiveEnded.WaitOne(20000), "The archive's end event was not raised");
-            foreach (var e in link.TakeAll<FS5100Comm.ByteEventArgs>(a => a.Commnad == link.Code(0x10)))
+            foreach (var e in link.TakeAll<FS5100Comm.ByteEventArgs>(a => a.Command == link.Code(0x10)))
                 link.Settings.AbstractCentralSettings.Archive.AddRange(e.Bytes);
             return link.Settings;
         }

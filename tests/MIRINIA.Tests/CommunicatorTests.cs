@@ -179,11 +179,11 @@ namespace MIRINIA.Tests
                 Assert.Equal(CommandStatus.Executed, link.Status(link.Code(0x01)));
                 comm.ReadDisabledLines();
                 Assert.Equal(CommandStatus.Executed, link.Status(link.Code(0x33)));
-                byte[] mask = link.Take<FS5100Comm.ByteEventArgs>(a => a.Commnad == link.Code(0x33)).Bytes;
+                byte[] mask = link.Take<FS5100Comm.ByteEventArgs>(a => a.Command == link.Code(0x33)).Bytes;
                 Assert.Equal(link.Is5100 ? new byte[] { 0x02 } : new byte[] { 0x02, 0, 0, 0 }, mask);
                 comm.ReadLinesInTest();
                 Assert.Equal(CommandStatus.Executed, link.Status(link.Code(0x32)));
-                Assert.Equal(new byte[link.Is5100 ? 1 : 4], link.Take<FS5100Comm.ByteEventArgs>(a => a.Commnad == link.Code(0x32)).Bytes);
+                Assert.Equal(new byte[link.Is5100 ? 1 : 4], link.Take<FS5100Comm.ByteEventArgs>(a => a.Command == link.Code(0x32)).Bytes);
 
                 comm.DenyControlledOutput(2);
                 Assert.Equal(CommandStatus.Executed, link.Status(link.Code(0x07)));
@@ -263,7 +263,7 @@ namespace MIRINIA.Tests
             link.Comm.ReadArchive();
             Assert.True(link.ArchiveEnded.WaitOne(20000), "The archive's end event was not raised");
             var bytes = new List<byte>();
-            foreach (var e in link.TakeAll<FS5100Comm.ByteEventArgs>(a => a.Commnad == link.Code(0x10)))
+            foreach (var e in link.TakeAll<FS5100Comm.ByteEventArgs>(a => a.Command == link.Code(0x10)))
                 bytes.AddRange(e.Bytes);
             return link.Is5100 ? FS5100ArchiveDecoder.get(bytes) : FS5200ArchiveDecoder.get(bytes);
         }

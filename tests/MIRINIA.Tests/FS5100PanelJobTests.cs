@@ -72,8 +72,8 @@ namespace MIRINIA.Tests
                     List<FS5100Comm.LineEventArgs> lines = Take<FS5100Comm.LineEventArgs>(link, 8);
                     Assert.Equal(Enumerable.Range(1, 8), lines.Select(l => l.LineData.LineNumber));
                     Assert.All(lines, l => Assert.Equal(12, l.LineData.Treshold1));
-                    Assert.Equal(new byte[] { 0 }, link.Take<FS5100Comm.ByteEventArgs>(a => a.Commnad == 0x5533).Bytes);
-                    Assert.Equal(new byte[] { 0 }, link.Take<FS5100Comm.ByteEventArgs>(a => a.Commnad == 0x5532).Bytes);
+                    Assert.Equal(new byte[] { 0 }, link.Take<FS5100Comm.ByteEventArgs>(a => a.Command == 0x5533).Bytes);
+                    Assert.Equal(new byte[] { 0 }, link.Take<FS5100Comm.ByteEventArgs>(a => a.Command == 0x5532).Bytes);
                 }
                 if (job != "lines")
                 {
@@ -168,7 +168,7 @@ namespace MIRINIA.Tests
                     foreach (PropertyInfo p in typeof(FS5100LineSettings).GetProperties().Where(p => p.Name != "LineDisabled"))
                         Assert.True(Equals(p.GetValue(expected), p.GetValue(e.LineData)), e.LineData.LineNumber + " " + p.Name);
                 }
-                Assert.Equal(new byte[] { (byte)(wroteEnables ? 0x02 : 0) }, link.Take<FS5100Comm.ByteEventArgs>(a => a.Commnad == 0x5533).Bytes);
+                Assert.Equal(new byte[] { (byte)(wroteEnables ? 0x02 : 0) }, link.Take<FS5100Comm.ByteEventArgs>(a => a.Command == 0x5533).Bytes);
                 Assert.Equal(wroteEnables ? 0x02 : 0, link.Take<FS5100Comm.ControlledOutputsEventArgs>().ControlledOutputData);
             }
         }

@@ -146,8 +146,8 @@ namespace MIRINIA.Tests
                     Assert.Equal(lines[i].TextMessage, text.Message);
                     Assert.Equal(i + 1, text.LineNumber);
                 }
-                Assert.Equal(4, link.Take<FS5100Comm.ByteEventArgs>(a => a.Commnad == (int)FS5200Command.READ_TESTLINES).Bytes.Length);
-                Assert.Equal(4, link.Take<FS5100Comm.ByteEventArgs>(a => a.Commnad == (int)FS5200Command.READ_DISABLED_LINES).Bytes.Length);
+                Assert.Equal(4, link.Take<FS5100Comm.ByteEventArgs>(a => a.Command == (int)FS5200Command.READ_TESTLINES).Bytes.Length);
+                Assert.Equal(4, link.Take<FS5100Comm.ByteEventArgs>(a => a.Command == (int)FS5200Command.READ_DISABLED_LINES).Bytes.Length);
                 Assert.Empty(link.TakeAll<FS5100Comm.ByteEventArgs>(a => true));
             }
         }
@@ -203,7 +203,7 @@ namespace MIRINIA.Tests
                     Assert.Equal(i == 2 || i == 8 ? (int)FS5200Command.DENY_LINE : (int)FS5200Command.ALLOW_LINE, status.Command);
                 }
                 link.Comm.ReadDisabledLines();
-                Assert.Equal(new byte[] { 0x82, 0, 0, 0 }, link.Take<FS5100Comm.ByteEventArgs>(a => a.Commnad == (int)FS5200Command.READ_DISABLED_LINES).Bytes);
+                Assert.Equal(new byte[] { 0x82, 0, 0, 0 }, link.Take<FS5100Comm.ByteEventArgs>(a => a.Command == (int)FS5200Command.READ_DISABLED_LINES).Bytes);
             }
         }
 

@@ -164,11 +164,11 @@ namespace MIRINIA.FS5100Communicator
             /// <summary>
             /// Holds the FS5100 or FS5200 command code the bytes belong to.
             /// </summary>
-            public readonly int Commnad;
+            public readonly int Command;
             public ByteEventArgs(byte[] bytes, int command)
             {
                 Bytes = bytes;
-                Commnad = command;
+                Command = command;
             }
         }
 

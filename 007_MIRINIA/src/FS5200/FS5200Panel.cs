@@ -808,17 +808,17 @@ namespace MIRINIA.FS5200
         {
             byte[] data = args.Bytes;
             byte[] bytes = new byte[4] { args.Bytes[0], args.Bytes[1], args.Bytes[2], args.Bytes[3] };
-            if (args.Commnad == (int)Commands.FS5200Command.READ_DISABLED_LINES)
+            if (args.Command == (int)Commands.FS5200Command.READ_DISABLED_LINES)
             {
                 UIDisabledLineCheck d = checkDisabledLines;
                 Invoke(d, bytes);
             }
-            else if (args.Commnad == (int)Commands.FS5200Command.READ_TESTLINES)
+            else if (args.Command == (int)Commands.FS5200Command.READ_TESTLINES)
             {
                 UIDisabledLineCheck d = checkLinesInTest;
                 Invoke(d, bytes);
             }
-            else if (args.Commnad == (int)Commands.FS5200Command.READ_ARCHIVE)
+            else if (args.Command == (int)Commands.FS5200Command.READ_ARCHIVE)
             {
                 Action<byte[]> d = setArchive;
                 Invoke(d, data);
