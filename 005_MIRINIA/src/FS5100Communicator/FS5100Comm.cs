@@ -305,7 +305,7 @@ namespace MIRINIA.FS5100Communicator
             add { dataHandler += value; }
             remove { dataHandler -= value; }
         }
-        private void OnIncommingData(DataEventArgs e)
+        private void OnIncomingData(DataEventArgs e)
         {
             if (dataHandler != null) dataHandler(this, e);
         }
@@ -425,7 +425,7 @@ namespace MIRINIA.FS5100Communicator
             remove { stringHandler -= value; }
         }
 
-        private void onStirngReceived(StringEventArgs args)
+        private void onStringReceived(StringEventArgs args)
         {
             if (stringHandler != null) stringHandler(this, args);
         }
@@ -2511,7 +2511,7 @@ namespace MIRINIA.FS5100Communicator
                         catch (ObjectDisposedException) { }
                     }
                     DataEventArgs e = new DataEventArgs(buffer);
-                    OnIncommingData(e);
+                    OnIncomingData(e);
 
                     // A reply that ends in the 0x04 byte sets ev_ok.
                     if (buffer[buffer.Length - 1] == 0x04)
@@ -2829,7 +2829,7 @@ namespace MIRINIA.FS5100Communicator
                 m_receivedBytes.Clear();
                 ev_waitReadTextMessage.Reset();
                 ev_endExecute.Set();
-                onStirngReceived(new StringEventArgs(textMessage, m_lineNumber));
+                onStringReceived(new StringEventArgs(textMessage, m_lineNumber));
                 // FS5100 panels raise the text but no command status.
                 if (builder is FS5100CommandBuilder)
                 { return; }
