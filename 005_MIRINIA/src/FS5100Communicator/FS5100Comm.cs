@@ -494,7 +494,7 @@ namespace MIRINIA.FS5100Communicator
         /// <summary>
         /// Used as the number of telephone slots (4) in the batch telephone read and write.
         /// </summary>
-        private const int LANGUAGES = 4;
+        private const int TELEPHONES = 4;
 
         private int m_telephoneNumber = -1;
         /// <summary>
@@ -1719,9 +1719,9 @@ namespace MIRINIA.FS5100Communicator
                         #region EV_WRITE_TELEPHONES
                         case EV_WRITE_TELEPHONES:
                             ev_writeTelephones.Reset();
-                            // Telephone slots 1..LANGUAGES (4) are written one after the other.
+                            // Telephone slots 1..TELEPHONES (4) are written one after the other.
                             // Each one waits for its reply or for the timeout.
-                            for (int i = 0; i < LANGUAGES; i++)
+                            for (int i = 0; i < TELEPHONES; i++)
                             {
                                 ev_endExecute.Reset();
                                 ev_waitWriteTelephone.Set();
@@ -1776,7 +1776,7 @@ namespace MIRINIA.FS5100Communicator
                         #region EV_READ_ALL_TELEPHONES
                         case EV_READ_ALL_TELEPHONES:
                             ev_readAllTelephones.Reset();
-                            for (int i = 0; i < LANGUAGES; i++)
+                            for (int i = 0; i < TELEPHONES; i++)
                             {
                                 ev_endExecute.Reset();
                                 ev_waitReadTelephone.Set();
