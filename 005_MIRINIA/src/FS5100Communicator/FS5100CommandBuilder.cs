@@ -604,12 +604,12 @@ namespace MIRINIA.FS5100Communicator
             else
                 FS5100LineSettings.CheckForRemovedPI = true;
             FS5100LineSettings.NumberOfChecks = (byte)arr[0] & 0x7f;
-            FS5100LineSettings.TimeStage1to2 = (int)(byte)arr[1];
-            FS5100LineSettings.Treshold1 = (int)(byte)arr[2];
-            FS5100LineSettings.Treshold2 = (int)(byte)arr[3];
-            FS5100LineSettings.TresholdShortCircuit = (int)(byte)arr[4];
-            FS5100LineSettings.TresholdBrokenLine = (int)(byte)arr[5];
-            FS5100LineSettings.LogicalAndWithLine = (int)(byte)arr[6];
+            FS5100LineSettings.TimeStage1to2 = (byte)arr[1];
+            FS5100LineSettings.Treshold1 = (byte)arr[2];
+            FS5100LineSettings.Treshold2 = (byte)arr[3];
+            FS5100LineSettings.TresholdShortCircuit = (byte)arr[4];
+            FS5100LineSettings.TresholdBrokenLine = (byte)arr[5];
+            FS5100LineSettings.LogicalAndWithLine = (byte)arr[6];
             FS5100LineSettings.ControlledOutputFire1 = (byte)arr[7];
             FS5100LineSettings.ControlledOutputFire2 = (byte)arr[8];
             FS5100LineSettings.RelayOutputFire1 = (byte)arr[9];
@@ -858,7 +858,7 @@ namespace MIRINIA.FS5100Communicator
 
             FS5100CentralSettings FS5100CentralSettings = new FS5100CentralSettings();
 
-            FS5100CentralSettings.RecognitionTime = (int)(byte)arr[0];
+            FS5100CentralSettings.RecognitionTime = (byte)arr[0];
 
             // In this reply the station BCD bytes are in the opposite order from the header.
             // arr[2] holds the high digits and arr[1] the low ones.

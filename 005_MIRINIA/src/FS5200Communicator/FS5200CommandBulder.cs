@@ -837,16 +837,16 @@ namespace MIRINIA.FS5200Communicator
                 // The reply has no line number. The settings begin at index 0, so LineNumber comes
                 // from the caller.
                 set.LineNumber = line_number;
-                set.NumberOfChecks = (int)((byte)arr[0]);
+                set.NumberOfChecks = (byte)arr[0];
                 // Any non-zero byte means true.
                 if (((byte)arr[1]) == 0x00) set.CheckForRemovedPI = false;
                 else set.CheckForRemovedPI = true;
-                set.Treshold1 = (int)((byte)arr[2]);
-                set.Treshold2 = (int)((byte)arr[3]);
-                set.TresholdShortCircuit = (int)((byte)arr[4]);
-                set.TresholdBrokenLine = (int)((byte)arr[5]);
-                set.LogicalAndWithLine = (int)((byte)arr[6]);
-                set.TimeStage1to2 = (int)((byte)arr[7]);
+                set.Treshold1 = (byte)arr[2];
+                set.Treshold2 = (byte)arr[3];
+                set.TresholdShortCircuit = (byte)arr[4];
+                set.TresholdBrokenLine = (byte)arr[5];
+                set.LogicalAndWithLine = (byte)arr[6];
+                set.TimeStage1to2 = (byte)arr[7];
                 set.RelayOutputFire1_1 = (byte)arr[8];
                 set.RelayOutputFire1_2 = (byte)arr[9];
                 set.RelayOutputFire1_3 = (byte)arr[10];
@@ -1182,7 +1182,7 @@ namespace MIRINIA.FS5200Communicator
             else
             {
                 FS5200CentralSettings c = new FS5200CentralSettings();
-                c.RecognitionTime = (int)((byte)arr[0]);
+                c.RecognitionTime = (byte)arr[0];
                 // Only the low nibble carries the baud rate. The upper bits are dropped.
                 c.BaudRate = (((byte)arr[1]) & 0x0F);
                 byte firstB = (byte)arr[2];
