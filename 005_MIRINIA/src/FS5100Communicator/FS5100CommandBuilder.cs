@@ -764,8 +764,8 @@ namespace MIRINIA.FS5100Communicator
 
                 if (info != 0 || arr == null || arr.Count != 1)
                     return null;
-                byte installaled = (byte)(arr[0]);
-                switch (installaled)
+                byte installed = (byte)(arr[0]);
+                switch (installed)
                 {
                     case 0x00:
                         controlerInstalled[0] = 2;

@@ -1104,9 +1104,9 @@ namespace MIRINIA.FS5200Communicator
                     return null;
                 // Eight lines per board. Up to 16 lines counts as one memory board, more counts as
                 // two. For example 3 boards give 24 lines and a result of 2.
-                int memory = (numLineBoards * 8);
-                    result[0] = memory;
-                if (memory <= 16)
+                int numLines = (numLineBoards * 8);
+                    result[0] = numLines;
+                if (numLines <= 16)
                 {
                     result[1] = 1;
                 }
@@ -1148,13 +1148,13 @@ namespace MIRINIA.FS5200Communicator
                     int s = int.Parse(((byte)arr[0]).ToString("x2"));
                     int year = ce * 100 + y;
                     byte mask = ((byte)arr[7]);
-                    bool dash = false;
+                    bool plus = false;
                     // Bit 0x20 of the mask marks a positive deviation carried in the low bits.
                     // Otherwise the whole byte is negated. For example 0x23 gives +3 and 0x05
                     // gives -5.
-                    if ((mask & 0x20) > 0) dash = true;
+                    if ((mask & 0x20) > 0) plus = true;
                     int deviation;
-                    if (dash)
+                    if (plus)
                         deviation = mask - 0x20;
                     else
                         deviation = -mask;

@@ -322,8 +322,8 @@ namespace MIRINIA.FS5200.TextMessageUtils
 			System.Collections.IEnumerator myEnumerator = m_hash.Values.GetEnumerator();
 			while ( myEnumerator.MoveNext() )
 			{
-				byte frequency = (byte) myEnumerator.Current;
-				if( b == frequency )
+				byte code = (byte) myEnumerator.Current;
+				if( b == code )
 				{
 					System.Collections.IEnumerator myEnumeratorKeys = m_hash.Keys.GetEnumerator();
 
