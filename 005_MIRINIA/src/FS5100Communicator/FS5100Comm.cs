@@ -1158,8 +1158,7 @@ namespace MIRINIA.FS5100Communicator
                 byte[] buffer = System.Text.Encoding.ASCII.GetBytes(response);
                 ArrayList t = new ArrayList(buffer);
                 hex2Ascii(t);
-                List<byte> result = null;
-                result = builder.getReadArchive(t);
+                List<byte> result = builder.getReadArchive(t);
      
                 if (result == null)
                 {
@@ -2177,10 +2176,9 @@ namespace MIRINIA.FS5100Communicator
                 return;
             }
 
-            int answer = -1;
             // The timeout path finds the one command still pending. Its wait-event is still set
             // because only a successful analyse method or this switch resets it.
-            answer = WaitHandle.WaitAny(m_waitExecuteHandler, 5, false);
+            int answer = WaitHandle.WaitAny(m_waitExecuteHandler, 5, false);
             // Partial reply bytes are thrown away so they cannot mix with the reply to the next
             // command.
             m_receivedBytes.Clear();
@@ -2518,12 +2516,11 @@ namespace MIRINIA.FS5100Communicator
                     {
                         ev_ok.Set();
                     }
-                    int v = -1;
 
                     // Received bytes go to the parser of the one command whose wait-event is set.
                     // Data that arrives when nothing is pending only raises OnData and is not
                     // kept.
-                    v = WaitHandle.WaitAny(m_waitExecuteHandler, 5, false);
+                    int v = WaitHandle.WaitAny(m_waitExecuteHandler, 5, false);
 
                     switch (v)
                     {
@@ -3037,11 +3034,9 @@ namespace MIRINIA.FS5100Communicator
 
         private void analyseReadCentralSettings()
         {
-            AbstractCentralSettings returnValue = null;
-
             // Unlike the line and telephone parsers, an exception here is not caught and ends the
             // Listen thread.
-            returnValue = builder.getCentralSettings((ArrayList)m_receivedBytes.Clone());
+            AbstractCentralSettings returnValue = builder.getCentralSettings((ArrayList)m_receivedBytes.Clone());
             if (returnValue != null)
             {
                 m_receivedBytes.Clear();
