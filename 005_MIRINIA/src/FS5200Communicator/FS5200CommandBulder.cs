@@ -15,7 +15,7 @@ namespace MIRINIA.FS5200Communicator
         /// <summary>
         /// command code of the remote write command
         /// </summary>
-        private const int REMOTE_WRITE = 0x5A08;
+        private const int REMOTE_WRITE = Constants.FS5200Constants.CMDREMOTECNTR;
 
         #region .ctors
 
