@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO.Ports;
+using MIRINIA.Constants;
 using MIRINIA.FS5100;
 namespace MIRINIA.FS5100Communicator
 {
@@ -32,7 +33,7 @@ namespace MIRINIA.FS5100Communicator
         public override byte[] DeleteArchive()
         {
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5512);
+            PrepareHeader(arr, FS5100Constants.CMD_DEL_ARCHIVE);
             // These two zero bytes are the big-endian length, so no payload follows.
             arr.Add((byte)0x00);
             arr.Add((byte)0x00);
@@ -46,8 +47,8 @@ namespace MIRINIA.FS5100Communicator
         }
         public override object[] getTelephone(ArrayList arr, int telephone_number)
         {
-            // 21825 is 0x5541, the read-telephone code. It returns null unless the status was 0.
-            int I = GetAnswerAndInfoMessage(arr, 21825);
+            // It returns null unless the status was 0.
+            int I = GetAnswerAndInfoMessage(arr, FS5100Constants.CMDREADTELEPHONE);
 
             if (I != 0)
                 return null;
@@ -82,7 +83,7 @@ namespace MIRINIA.FS5100Communicator
         public override byte[] ReadTelephoneCommand(int telephoneNumber)
         {
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5541);
+            PrepareHeader(arr, FS5100Constants.CMDREADTELEPHONE);
             arr.Add((byte)0);
             arr.Add((byte)1); //broj bajtova narednih
             // The slot is 0-based on the wire, as in WriteTelephoneCommand.
@@ -97,7 +98,7 @@ namespace MIRINIA.FS5100Communicator
         {
 
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x433f);
+            PrepareHeader(arr, FS5100Constants.CMDCOMMON);
             arr.Add((byte)0x00);
             arr.Add((byte)0x00);
             PrepareFooter(arr);
@@ -107,7 +108,7 @@ namespace MIRINIA.FS5100Communicator
         public override byte[] WriteRemoteCommand()
         {
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5508);
+            PrepareHeader(arr, FS5100Constants.CMDREMOTECNTR);
             arr.Add((byte)0x00);
             arr.Add((byte)0x00);
             PrepareFooter(arr);
@@ -118,7 +119,7 @@ namespace MIRINIA.FS5100Communicator
         public override byte[] StopRemoteCommand()
         {
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x55ff);
+            PrepareHeader(arr, FS5100Constants.CMDWRSYSDEF);
             arr.Add((byte)0x00);
             arr.Add((byte)0x00);
             PrepareFooter(arr);
@@ -129,7 +130,7 @@ namespace MIRINIA.FS5100Communicator
         {
             ArrayList arr = new ArrayList();
             FS5100CentralSettings FS5100CentralSettings = FS5100Settings.FS5100CentralSettings;
-            PrepareHeader(arr, 0x550A);
+            PrepareHeader(arr, FS5100Constants.CMDWRCENT);
             arr.Add((byte)0x00);  // br bajtova u info
             // Five payload bytes follow: recognition time, two station-number bytes and then baud
             // rate and language.
@@ -153,7 +154,7 @@ namespace MIRINIA.FS5100Communicator
             ArrayList arr = new ArrayList();
             // lineNumber is 1-based, while AllLineSettings is indexed from 0.
             FS5100LineSettings FS5100LineSettings = FS5100Settings.AllLineSettings[lineNumber - 1] as FS5100LineSettings;
-            PrepareHeader(arr, 0x5509);
+            PrepareHeader(arr, FS5100Constants.CMDWRLINE);
             arr.Add((byte)0x00);
             // Twelve bytes follow: the line number and eleven settings bytes, in the same order
             // that getReadLine parses them.
@@ -208,7 +209,7 @@ namespace MIRINIA.FS5100Communicator
                     IsImportantPerTelephone = FS5100CentralSettings.P4;
                     break;
             }
-            PrepareHeader(arr, 0x5540);
+            PrepareHeader(arr, FS5100Constants.CMDWRTELEPHONE);
 
             Byte[] SetValue = new Byte[Telephone.Length];
             for (int i = 0; i < Telephone.Length; i++)
@@ -247,7 +248,7 @@ namespace MIRINIA.FS5100Communicator
         public override byte[] AllowLineCommand(int lineNumber)
         {
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5504);
+            PrepareHeader(arr, FS5100Constants.CMDALLOWLINE);
             arr.Add((byte)0);
             // A one-byte payload follows: the line number, sent as is and not shifted to 0-based.
             arr.Add((byte)1);
@@ -261,7 +262,7 @@ namespace MIRINIA.FS5100Communicator
         {
 
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5505);
+            PrepareHeader(arr, FS5100Constants.CMDDENYLINE);
             arr.Add((byte)0);
             arr.Add((byte)1);
             arr.Add((byte)lineNumber);
@@ -274,7 +275,7 @@ namespace MIRINIA.FS5100Communicator
         {
 
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5501);
+            PrepareHeader(arr, FS5100Constants.CMDZEROLINE);
             arr.Add((byte)0);
             arr.Add((byte)1);
             arr.Add((byte)lineNumber);
@@ -293,7 +294,7 @@ namespace MIRINIA.FS5100Communicator
         public override byte[] AllowControlledOutputCommand(int controlledOutputNumber)
         {
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5506);
+            PrepareHeader(arr, FS5100Constants.CMDOUTPUTENABLE);
             arr.Add((byte)0);
             arr.Add((byte)1);
             arr.Add((byte)controlledOutputNumber);
@@ -305,7 +306,7 @@ namespace MIRINIA.FS5100Communicator
         {
 
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5507);
+            PrepareHeader(arr, FS5100Constants.CMDOUTPUTDISABLE);
             arr.Add((byte)0);
             arr.Add((byte)1);
             arr.Add((byte)controlledOutputNumber);
@@ -316,7 +317,7 @@ namespace MIRINIA.FS5100Communicator
         public override byte[] StartAlarm()
         {
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5503);
+            PrepareHeader(arr, FS5100Constants.CMD_START_ALARM);
             arr.Add((byte)0x00);
             arr.Add((byte)0x00);
             PrepareFooter(arr);
@@ -327,7 +328,7 @@ namespace MIRINIA.FS5100Communicator
         {
 
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5502);
+            PrepareHeader(arr, FS5100Constants.CMD_STOP_ALARM);
             arr.Add((byte)0x00);
             arr.Add((byte)0x00);
             PrepareFooter(arr);
@@ -337,7 +338,7 @@ namespace MIRINIA.FS5100Communicator
         public override byte[] ReadFireCount()
         {
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5511);
+            PrepareHeader(arr, FS5100Constants.CMD_READ_FIRECOUNTER);
             arr.Add((byte)0x00);
             arr.Add((byte)0x00);
             PrepareFooter(arr);
@@ -348,7 +349,7 @@ namespace MIRINIA.FS5100Communicator
         {
 
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5521);
+            PrepareHeader(arr, FS5100Constants.CMD_WRITE_CLOCK);
             arr.Add((byte)0x00);
             // The six clock bytes go in the order second, minute, hour, year, month, day.
             arr.Add((byte)0x06);
@@ -366,7 +367,7 @@ namespace MIRINIA.FS5100Communicator
         {
 
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5522);
+            PrepareHeader(arr, FS5100Constants.CMD_WRITE_CLOCKCONST);
             arr.Add((byte)0);
             arr.Add((byte)1);
             arr.Add((byte)(constant));
@@ -377,7 +378,7 @@ namespace MIRINIA.FS5100Communicator
         public override byte[] ReadEnabledLines()
         {
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5533);
+            PrepareHeader(arr, FS5100Constants.CMDREADDISABLEDLINES);
             arr.Add((byte)0);
             arr.Add((byte)0);
             PrepareFooter(arr);
@@ -387,7 +388,7 @@ namespace MIRINIA.FS5100Communicator
         public override byte[] ReadLinesInTest()
         {
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5532);
+            PrepareHeader(arr, FS5100Constants.CMDREADLINESINTEST);
             arr.Add((byte)0);
             arr.Add((byte)0);
             PrepareFooter(arr);
@@ -412,7 +413,7 @@ namespace MIRINIA.FS5100Communicator
         {
 
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5530);
+            PrepareHeader(arr, FS5100Constants.CMDREADLINE);
             arr.Add((byte)0);
             arr.Add((byte)1);
             arr.Add((byte)lineNumber);
@@ -425,7 +426,7 @@ namespace MIRINIA.FS5100Communicator
         {
 
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5510);
+            PrepareHeader(arr, FS5100Constants.CMDREADARCH);
             arr.Add((byte)0);
             arr.Add((byte)1);
             arr.Add((byte)index);
@@ -436,7 +437,7 @@ namespace MIRINIA.FS5100Communicator
         public override byte[] ReadControlledOutputsCommand()
         {
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5534);
+            PrepareHeader(arr, FS5100Constants.CMDREADDISABLEDOUTPS);
             arr.Add((byte)0);
             arr.Add((byte)0);
             PrepareFooter(arr);
@@ -447,7 +448,7 @@ namespace MIRINIA.FS5100Communicator
         {
 
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5531);
+            PrepareHeader(arr, FS5100Constants.CMDREADCENTR);
             arr.Add((byte)0x00);
             arr.Add((byte)0x00);
             PrepareFooter(arr);
@@ -457,7 +458,7 @@ namespace MIRINIA.FS5100Communicator
         {
             ArrayList arr = new ArrayList();
 
-            PrepareHeader(arr, 0x5535);
+            PrepareHeader(arr, FS5100Constants.CMDREADADDONS);
             arr.Add((byte)0x00);
             arr.Add((byte)0x00);
             PrepareFooter(arr);
@@ -469,7 +470,7 @@ namespace MIRINIA.FS5100Communicator
         {
 
             ArrayList arr = new ArrayList();
-            PrepareHeader(arr, 0x5520);
+            PrepareHeader(arr, FS5100Constants.CMD_READ_CLOCK);
             arr.Add((byte)0x00);
             arr.Add((byte)0x00);
             PrepareFooter(arr);
@@ -589,9 +590,8 @@ namespace MIRINIA.FS5100Communicator
 
         public override AbstractLineSettings getReadLine(ArrayList arr, int line_number)
         {
-            // 21808 is 0x5530, the read-line code. The payload must hold at least 11 bytes, or
-            // indexing throws.
-            int I = GetAnswerAndInfoMessage(arr, 21808);
+            // The payload must hold at least 11 bytes, or indexing throws.
+            int I = GetAnswerAndInfoMessage(arr, FS5100Constants.CMDREADLINE);
             if (I != 0)
                 return null;
             FS5100LineSettings FS5100LineSettings = new FS5100LineSettings();
@@ -621,8 +621,8 @@ namespace MIRINIA.FS5100Communicator
 
         public override List<Byte> getReadArchive(ArrayList arr)
         {
-            // 21776 is 0x5510, the read-archive code. The raw payload is returned unparsed.
-            int I = GetAnswerAndInfoMessage(arr, 21776);
+            // The raw payload is returned unparsed.
+            int I = GetAnswerAndInfoMessage(arr, FS5100Constants.CMDREADARCH);
 
             if (I != 0)
                 return null;
@@ -634,7 +634,7 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                if (GetAnswerAndInfoMessage(arr, 0x433f) == 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMDCOMMON) == 0)
                     return true;
             }
             catch { return false; }
@@ -646,7 +646,7 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                if (GetAnswerAndInfoMessage(arr, 0x434E) == 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMDNEWID) == 0)
                     return true;
             }
             catch { return false; }
@@ -656,8 +656,7 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                // 21769 is 0x5509, matching WriteLineCommand.
-                if (GetAnswerAndInfoMessage(arr, 21769) != 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMDWRLINE) != 0)
                     return false;
             }
             catch { return false; }
@@ -668,8 +667,7 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                // 21761 is 0x5501, matching NullLineCommand.
-                if (GetAnswerAndInfoMessage(arr, 21761) != 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMDZEROLINE) != 0)
                     return false;
             }
             catch { return false; }
@@ -681,7 +679,7 @@ namespace MIRINIA.FS5100Communicator
 
             try
             {
-                if (GetAnswerAndInfoMessage(arr, 0x434E) != 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMDNEWID) != 0)
                     return false;
             }
             catch { return false; }
@@ -693,8 +691,7 @@ namespace MIRINIA.FS5100Communicator
 
             try
             {
-                // 21764 is 0x5504, matching AllowLineCommand.
-                if (GetAnswerAndInfoMessage(arr, 21764) != 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMDALLOWLINE) != 0)
                     return false;
             }
             catch { return false; }
@@ -706,8 +703,7 @@ namespace MIRINIA.FS5100Communicator
 
             try
             {
-                // 21765 is 0x5505, matching DenyLineCommand.
-                if (GetAnswerAndInfoMessage(arr, 21765) != 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMDDENYLINE) != 0)
                     return false;
             }
             catch { return false; }
@@ -718,8 +714,7 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                // 21767 is 0x5507, matching DenyControlledOutputCommand.
-                if (GetAnswerAndInfoMessage(arr, 21767) != 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMDOUTPUTDISABLE) != 0)
                     return false;
             }
             catch { return false; }
@@ -730,8 +725,7 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                // 21766 is 0x5506, matching AllowControlledOutputCommand.
-                if (GetAnswerAndInfoMessage(arr, 21766) != 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMDOUTPUTENABLE) != 0)
                     return false;
             }
             catch { return false; }
@@ -742,8 +736,8 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                // 21812 is 0x5534. It returns the first payload byte, or null on any failure.
-                int I = GetAnswerAndInfoMessage(arr, 21812);
+                // It returns the first payload byte, or null on any failure.
+                int I = GetAnswerAndInfoMessage(arr, FS5100Constants.CMDREADDISABLEDOUTPS);
                 if (I == 0)
                     return (byte)arr[0];
             }
@@ -758,9 +752,9 @@ namespace MIRINIA.FS5100Communicator
             int[] controlerInstalled = new int[3];
             try
             {
-                // 21813 is 0x5535. The reply must carry exactly one byte, and only codes 0x00,
+                // The reply must carry exactly one byte, and only codes 0x00,
                 // 0x09 and 0x25 map to the three module counts. Anything else gives null.
-                int info = GetAnswerAndInfoMessage(arr, 21813);
+                int info = GetAnswerAndInfoMessage(arr, FS5100Constants.CMDREADADDONS);
 
                 if (info != 0 || arr == null || arr.Count != 1)
                     return null;
@@ -798,8 +792,7 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                // 21792 is 0x5520, the read-clock code.
-                int I = GetAnswerAndInfoMessage(arr, 21792);
+                int I = GetAnswerAndInfoMessage(arr, FS5100Constants.CMD_READ_CLOCK);
                 if (I == 0)
                 {
                     // Clock bytes are BCD in the order sec, min, hour, year, month, day.
@@ -851,8 +844,7 @@ namespace MIRINIA.FS5100Communicator
         }
         public override AbstractCentralSettings getCentralSettings(ArrayList arr)
         {
-            // 21809 is 0x5531, the read-central-settings code.
-            int I = GetAnswerAndInfoMessage(arr, 21809);
+            int I = GetAnswerAndInfoMessage(arr, FS5100Constants.CMDREADCENTR);
             if (I != 0)
                 return null;
 
@@ -892,7 +884,7 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                if (GetAnswerAndInfoMessage(arr, 0x5540) != 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMDWRTELEPHONE) != 0)
                     return false;
             }
             catch { return false; }
@@ -903,8 +895,7 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                // 21763 is 0x5503, matching StartAlarm.
-                if (GetAnswerAndInfoMessage(arr, 21763) != 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMD_START_ALARM) != 0)
                     return false;
             }
             catch { return false; }
@@ -915,7 +906,7 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                if (GetAnswerAndInfoMessage(arr, 0x5512) != 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMD_DEL_ARCHIVE) != 0)
                     return false;
             }
             catch { return false; }
@@ -929,8 +920,7 @@ namespace MIRINIA.FS5100Communicator
 
             try
             {
-                // 21762 is 0x5502, matching StopAlarm.
-                if (GetAnswerAndInfoMessage(arr, 21762) == 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMD_STOP_ALARM) == 0)
                     return true;
             }
             catch { return false; }
@@ -943,9 +933,9 @@ namespace MIRINIA.FS5100Communicator
             int low, high;
             try
             {
-                // 21777 is 0x5511. Two BCD bytes come low first, then high, and are combined as
+                // Two BCD bytes come low first, then high, and are combined as
                 // high*100+low. For example, 0x02 0x01 gives 102.
-                if (GetAnswerAndInfoMessage(arr, 21777) == 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMD_READ_FIRECOUNTER) == 0)
                 {
                     byte _byte1 = (byte)arr[0];
                     low = int.Parse(_byte1.ToString("x2"));
@@ -962,8 +952,7 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                // 21793 is 0x5521, matching SetClock.
-                if (GetAnswerAndInfoMessage(arr, 21793) == 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMD_WRITE_CLOCK) == 0)
                     return true;
             }
             catch { return false; }
@@ -975,8 +964,7 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                // 21794 is 0x5522, matching SetConstant.
-                if (GetAnswerAndInfoMessage(arr, 21794) == 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMD_WRITE_CLOCKCONST) == 0)
                     return true;
             }
             catch { return false; }
@@ -987,7 +975,7 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                if (GetAnswerAndInfoMessage(arr, 0x550A) == 0)
+                if (GetAnswerAndInfoMessage(arr, FS5100Constants.CMDWRCENT) == 0)
                     return true;
             }
             catch { return false; }
@@ -998,8 +986,8 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                // 21811 is 0x5533, read enabled lines. It returns the first payload byte.
-                int I = GetAnswerAndInfoMessage(arr, 21811);
+                // It returns the first payload byte.
+                int I = GetAnswerAndInfoMessage(arr, FS5100Constants.CMDREADDISABLEDLINES);
                 if (I == 0)
                     return (byte)arr[0];
             }
@@ -1012,8 +1000,8 @@ namespace MIRINIA.FS5100Communicator
         {
             try
             {
-                // 21810 is 0x5532, read lines in test. It returns the first payload byte.
-                int I = GetAnswerAndInfoMessage(arr, 21810);
+                // It returns the first payload byte.
+                int I = GetAnswerAndInfoMessage(arr, FS5100Constants.CMDREADLINESINTEST);
                 if (I == 0)
                     return (byte)arr[0];
             }
