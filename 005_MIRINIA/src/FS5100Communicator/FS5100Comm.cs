@@ -1535,14 +1535,14 @@ namespace MIRINIA.FS5100Communicator
             // Any other index means a request is queued, so the WORKING flag is raised once and
             // not raised again while isWorking is already true.
             index = WaitHandle.WaitAny(m_waitUIHandler, 0, false);
-            if ((index > -1) && (index != 258) && !isWorking)
+            if ((index > -1) && (index != WaitHandle.WaitTimeout) && !isWorking)
             {
                 isWorking = true;
                 EventManager.raise("WORKING", this, true);
             }
 
             index = WaitHandle.WaitAny(m_waitExecuteHandler, 0, false);
-            if ((index > -1) && (index != 258) && !isWorking)
+            if ((index > -1) && (index != WaitHandle.WaitTimeout) && !isWorking)
             {
                 isWorking = true;
                 EventManager.raise("WORKING", this, true);
@@ -2465,10 +2465,10 @@ namespace MIRINIA.FS5100Communicator
                 // WORKING flag.
                 message = WaitHandle.WaitAny(m_waitExecuteHandler, 250, false);
 
-                if (message < 0 || message == 258)
+                if (message < 0 || message == WaitHandle.WaitTimeout)
                 {
                     int v = System.Threading.WaitHandle.WaitAny(m_waitUIHandler, 0, false);
-                    if (v <= -1 || v == 258)
+                    if (v <= -1 || v == WaitHandle.WaitTimeout)
                     {
                         bool e = ev_endExecute.WaitOne(100, false);
                         if ((!e) && (isWorking))
