@@ -531,7 +531,7 @@ namespace MIRINIA.FS5100Communicator
         }
         private void ParseHeader(ArrayList arr, int Cmd)
         {
-            if ((byte)arr[0] != 1)
+            if ((byte)arr[0] != FS5100Constants.MIRINIA5100_DEV_TYPE)
                 throw new ArgumentOutOfRangeException("Device type not match");
 
             //stanica
@@ -576,7 +576,7 @@ namespace MIRINIA.FS5100Communicator
             }
 
             arr.Add((byte)2);
-            arr.Add((byte)1);
+            arr.Add(FS5100Constants.MIRINIA5100_DEV_TYPE);
             // The loop shifts once more than it adds, so this shift drops the trailing empty
             // nibble.
             ID >>= 4;

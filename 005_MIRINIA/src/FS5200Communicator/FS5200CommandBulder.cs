@@ -766,7 +766,7 @@ namespace MIRINIA.FS5200Communicator
         {
             // The first byte of a reply must be 0x02; anything else throws, and
             // GetAnswerAndInfoMessage turns that into BUSY.
-            if (((byte)arr[0]) != 0x02)
+            if (((byte)arr[0]) != Constants.FS5200Constants.MIRINIA5200_DEV_TYPE)
                 throw new ArgumentOutOfRangeException("Device type not match");
             // The two ID bytes are packed BCD, one decimal digit per nibble. For example 0x12,
             // 0x34 gives 1*1000 + 2*100 + 3*10 + 4 = 1234.
@@ -811,7 +811,7 @@ namespace MIRINIA.FS5200Communicator
             }
             // Every request frame starts with these two 0x02 bytes.
             arr.Add((byte)0x02);
-            arr.Add((byte)0x02);
+            arr.Add(Constants.FS5200Constants.MIRINIA5200_DEV_TYPE);
             // The loop shifts once after the last digit too, so this undoes that extra shift.
             number >>= 4;
             arr.Add((byte)(number >> 8));
