@@ -164,11 +164,11 @@ namespace MIRINIA.FS5100Communicator
             /// <summary>
             /// Holds the FS5100 or FS5200 command code the bytes belong to.
             /// </summary>
-            public readonly int Commnad;
+            public readonly int Command;
             public ByteEventArgs(byte[] bytes, int command)
             {
                 Bytes = bytes;
-                Commnad = command;
+                Command = command;
             }
         }
 
@@ -305,7 +305,7 @@ namespace MIRINIA.FS5100Communicator
             add { dataHandler += value; }
             remove { dataHandler -= value; }
         }
-        private void OnIncommingData(DataEventArgs e)
+        private void OnIncomingData(DataEventArgs e)
         {
             if (dataHandler != null) dataHandler(this, e);
         }
@@ -425,7 +425,7 @@ namespace MIRINIA.FS5100Communicator
             remove { stringHandler -= value; }
         }
 
-        private void onStirngReceived(StringEventArgs args)
+        private void onStringReceived(StringEventArgs args)
         {
             if (stringHandler != null) stringHandler(this, args);
         }
@@ -494,7 +494,7 @@ namespace MIRINIA.FS5100Communicator
         /// <summary>
         /// Used as the number of telephone slots (4) in the batch telephone read and write.
         /// </summary>
-        private const int LANGUAGES = 4;
+        private const int TELEPHONES = 4;
 
         private int m_telephoneNumber = -1;
         /// <summary>
@@ -1158,8 +1158,7 @@ namespace MIRINIA.FS5100Communicator
                 byte[] buffer = System.Text.Encoding.ASCII.GetBytes(response);
                 ArrayList t = new ArrayList(buffer);
                 hex2Ascii(t);
-                List<byte> result = null;
-                result = builder.getReadArchive(t);
+                List<byte> result = builder.getReadArchive(t);
      
                 if (result == null)
                 {
@@ -1536,14 +1535,14 @@ namespace MIRINIA.FS5100Communicator
             // Any other index means a request is queued, so the WORKING flag is raised once and
             // not raised again while isWorking is already true.
             index = WaitHandle.WaitAny(m_waitUIHandler, 0, false);
-            if ((index > -1) && (index != 258) && !isWorking)
+            if ((index > -1) && (index != WaitHandle.WaitTimeout) && !isWorking)
             {
                 isWorking = true;
                 EventManager.raise("WORKING", this, true);
             }
 
             index = WaitHandle.WaitAny(m_waitExecuteHandler, 0, false);
-            if ((index > -1) && (index != 258) && !isWorking)
+            if ((index > -1) && (index != WaitHandle.WaitTimeout) && !isWorking)
             {
                 isWorking = true;
                 EventManager.raise("WORKING", this, true);
@@ -1719,9 +1718,9 @@ namespace MIRINIA.FS5100Communicator
                         #region EV_WRITE_TELEPHONES
                         case EV_WRITE_TELEPHONES:
                             ev_writeTelephones.Reset();
-                            // Telephone slots 1..LANGUAGES (4) are written one after the other.
+                            // Telephone slots 1..TELEPHONES (4) are written one after the other.
                             // Each one waits for its reply or for the timeout.
-                            for (int i = 0; i < LANGUAGES; i++)
+                            for (int i = 0; i < TELEPHONES; i++)
                             {
                                 ev_endExecute.Reset();
                                 ev_waitWriteTelephone.Set();
@@ -1776,7 +1775,7 @@ namespace MIRINIA.FS5100Communicator
                         #region EV_READ_ALL_TELEPHONES
                         case EV_READ_ALL_TELEPHONES:
                             ev_readAllTelephones.Reset();
-                            for (int i = 0; i < LANGUAGES; i++)
+                            for (int i = 0; i < TELEPHONES; i++)
                             {
                                 ev_endExecute.Reset();
                                 ev_waitReadTelephone.Set();
@@ -2177,10 +2176,9 @@ namespace MIRINIA.FS5100Communicator
                 return;
             }
 
-            int answer = -1;
             // The timeout path finds the one command still pending. Its wait-event is still set
             // because only a successful analyse method or this switch resets it.
-            answer = WaitHandle.WaitAny(m_waitExecuteHandler, 5, false);
+            int answer = WaitHandle.WaitAny(m_waitExecuteHandler, 5, false);
             // Partial reply bytes are thrown away so they cannot mix with the reply to the next
             // command.
             m_receivedBytes.Clear();
@@ -2467,10 +2465,10 @@ namespace MIRINIA.FS5100Communicator
                 // WORKING flag.
                 message = WaitHandle.WaitAny(m_waitExecuteHandler, 250, false);
 
-                if (message < 0 || message == 258)
+                if (message < 0 || message == WaitHandle.WaitTimeout)
                 {
                     int v = System.Threading.WaitHandle.WaitAny(m_waitUIHandler, 0, false);
-                    if (v <= -1 || v == 258)
+                    if (v <= -1 || v == WaitHandle.WaitTimeout)
                     {
                         bool e = ev_endExecute.WaitOne(100, false);
                         if ((!e) && (isWorking))
@@ -2511,19 +2509,18 @@ namespace MIRINIA.FS5100Communicator
                         catch (ObjectDisposedException) { }
                     }
                     DataEventArgs e = new DataEventArgs(buffer);
-                    OnIncommingData(e);
+                    OnIncomingData(e);
 
                     // A reply that ends in the 0x04 byte sets ev_ok.
                     if (buffer[buffer.Length - 1] == 0x04)
                     {
                         ev_ok.Set();
                     }
-                    int v = -1;
 
                     // Received bytes go to the parser of the one command whose wait-event is set.
                     // Data that arrives when nothing is pending only raises OnData and is not
                     // kept.
-                    v = WaitHandle.WaitAny(m_waitExecuteHandler, 5, false);
+                    int v = WaitHandle.WaitAny(m_waitExecuteHandler, 5, false);
 
                     switch (v)
                     {
@@ -2829,7 +2826,7 @@ namespace MIRINIA.FS5100Communicator
                 m_receivedBytes.Clear();
                 ev_waitReadTextMessage.Reset();
                 ev_endExecute.Set();
-                onStirngReceived(new StringEventArgs(textMessage, m_lineNumber));
+                onStringReceived(new StringEventArgs(textMessage, m_lineNumber));
                 // FS5100 panels raise the text but no command status.
                 if (builder is FS5100CommandBuilder)
                 { return; }
@@ -3037,11 +3034,9 @@ namespace MIRINIA.FS5100Communicator
 
         private void analyseReadCentralSettings()
         {
-            AbstractCentralSettings returnValue = null;
-
             // Unlike the line and telephone parsers, an exception here is not caught and ends the
             // Listen thread.
-            returnValue = builder.getCentralSettings((ArrayList)m_receivedBytes.Clone());
+            AbstractCentralSettings returnValue = builder.getCentralSettings((ArrayList)m_receivedBytes.Clone());
             if (returnValue != null)
             {
                 m_receivedBytes.Clear();

@@ -15,7 +15,7 @@ namespace MIRINIA.FS5200Communicator
         /// <summary>
         /// command code of the remote write command
         /// </summary>
-        private const int REMOTE_WRITE = 0x5A08;
+        private const int REMOTE_WRITE = Constants.FS5200Constants.CMDREMOTECNTR;
 
         #region .ctors
 
@@ -766,7 +766,7 @@ namespace MIRINIA.FS5200Communicator
         {
             // The first byte of a reply must be 0x02; anything else throws, and
             // GetAnswerAndInfoMessage turns that into BUSY.
-            if (((byte)arr[0]) != 0x02)
+            if (((byte)arr[0]) != Constants.FS5200Constants.MIRINIA5200_DEV_TYPE)
                 throw new ArgumentOutOfRangeException("Device type not match");
             // The two ID bytes are packed BCD, one decimal digit per nibble. For example 0x12,
             // 0x34 gives 1*1000 + 2*100 + 3*10 + 4 = 1234.
@@ -811,7 +811,7 @@ namespace MIRINIA.FS5200Communicator
             }
             // Every request frame starts with these two 0x02 bytes.
             arr.Add((byte)0x02);
-            arr.Add((byte)0x02);
+            arr.Add(Constants.FS5200Constants.MIRINIA5200_DEV_TYPE);
             // The loop shifts once after the last digit too, so this undoes that extra shift.
             number >>= 4;
             arr.Add((byte)(number >> 8));
@@ -837,16 +837,16 @@ namespace MIRINIA.FS5200Communicator
                 // The reply has no line number. The settings begin at index 0, so LineNumber comes
                 // from the caller.
                 set.LineNumber = line_number;
-                set.NumberOfChecks = (int)((byte)arr[0]);
+                set.NumberOfChecks = (byte)arr[0];
                 // Any non-zero byte means true.
                 if (((byte)arr[1]) == 0x00) set.CheckForRemovedPI = false;
                 else set.CheckForRemovedPI = true;
-                set.Treshold1 = (int)((byte)arr[2]);
-                set.Treshold2 = (int)((byte)arr[3]);
-                set.TresholdShortCircuit = (int)((byte)arr[4]);
-                set.TresholdBrokenLine = (int)((byte)arr[5]);
-                set.LogicalAndWithLine = (int)((byte)arr[6]);
-                set.TimeStage1to2 = (int)((byte)arr[7]);
+                set.Treshold1 = (byte)arr[2];
+                set.Treshold2 = (byte)arr[3];
+                set.TresholdShortCircuit = (byte)arr[4];
+                set.TresholdBrokenLine = (byte)arr[5];
+                set.LogicalAndWithLine = (byte)arr[6];
+                set.TimeStage1to2 = (byte)arr[7];
                 set.RelayOutputFire1_1 = (byte)arr[8];
                 set.RelayOutputFire1_2 = (byte)arr[9];
                 set.RelayOutputFire1_3 = (byte)arr[10];
@@ -1104,9 +1104,9 @@ namespace MIRINIA.FS5200Communicator
                     return null;
                 // Eight lines per board. Up to 16 lines counts as one memory board, more counts as
                 // two. For example 3 boards give 24 lines and a result of 2.
-                int memory = (numLineBoards * 8);
-                    result[0] = memory;
-                if (memory <= 16)
+                int numLines = (numLineBoards * 8);
+                    result[0] = numLines;
+                if (numLines <= 16)
                 {
                     result[1] = 1;
                 }
@@ -1148,13 +1148,13 @@ namespace MIRINIA.FS5200Communicator
                     int s = int.Parse(((byte)arr[0]).ToString("x2"));
                     int year = ce * 100 + y;
                     byte mask = ((byte)arr[7]);
-                    bool dash = false;
+                    bool plus = false;
                     // Bit 0x20 of the mask marks a positive deviation carried in the low bits.
                     // Otherwise the whole byte is negated. For example 0x23 gives +3 and 0x05
                     // gives -5.
-                    if ((mask & 0x20) > 0) dash = true;
+                    if ((mask & 0x20) > 0) plus = true;
                     int deviation;
-                    if (dash)
+                    if (plus)
                         deviation = mask - 0x20;
                     else
                         deviation = -mask;
@@ -1182,7 +1182,7 @@ namespace MIRINIA.FS5200Communicator
             else
             {
                 FS5200CentralSettings c = new FS5200CentralSettings();
-                c.RecognitionTime = (int)((byte)arr[0]);
+                c.RecognitionTime = (byte)arr[0];
                 // Only the low nibble carries the baud rate. The upper bits are dropped.
                 c.BaudRate = (((byte)arr[1]) & 0x0F);
                 byte firstB = (byte)arr[2];
