@@ -651,14 +651,14 @@ namespace MIRINIA.FS5100 {
             // Only the first byte is taken for the line bitmasks, and the whole array is passed on
             // for the archive. An empty Bytes array throws here before the command is checked.
             byte b = args.Bytes[0];
-            if (args.Command == 21811) {
+            if (args.Command == FS5100Constants.CMDREADDISABLEDLINES) {
                 UIDisabledLineCheck addRow1 = new UIDisabledLineCheck(checkDisabledLines);
                 Invoke(addRow1, new object[] { b });
-            } else if (args.Command == 21810) {
+            } else if (args.Command == FS5100Constants.CMDREADLINESINTEST) {
                 UIDisabledLineCheck addRow2 = new UIDisabledLineCheck(checkLinesInTest);
                 Invoke(addRow2, new object[] { b });
             }
-            else if (args.Command == 21776)
+            else if (args.Command == FS5100Constants.CMDREADARCH)
             {
                 Action<byte[]> addRow = setArchive;
                 Invoke(addRow, new object[] { bytes });
